@@ -1,0 +1,857 @@
+using UnityEngine;
+
+public class ArcadeConstants {
+	public LevelData[]
+		levels;
+
+	int
+		levelsCount = 50;
+
+	public ArcadeConstants() {
+		this.levels = new LevelData[this.levelsCount];
+
+		this.levels[0] = new LevelData ();
+		this.levels[0].id = 1;//1 start
+		this.levels[0].scene = "RaceSummer1";
+		this.levels[0].points = 0;
+		this.levels[0].isNew = false;
+		this.levels[0].locked = false;
+		this.levels[0].cars = new int[3];
+		this.levels[0].cars [0] = 0;
+		this.levels[0].cars [1] = 0;
+		this.levels[0].cars [2] = 1;
+		this.levels[0].stage = 1;
+		this.levels[0].type = 0;
+		this.levels[0].times = new float[3];
+		this.levels[0].times [0] = 40f;
+		this.levels[0].times [1] = 45f;
+		this.levels[0].times [2] = 50f;
+		this.levels[0].laps = 2;
+
+		this.levels[1] = new LevelData ();
+		this.levels[1].id = 0;//0 demo
+		this.levels[1].scene = "Demol1";
+		this.levels[1].points = 0;
+		this.levels[1].isNew = false;
+		this.levels[1].locked = false;
+		this.levels[1].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[1].cars [i] = 0;}
+		this.levels[1].stage = 1;
+		this.levels[1].type = 2;
+		this.levels[1].times = new float[3];
+		this.levels[1].laps = 0;
+		for (int i = 0; i < 3; i++) {this.levels[1].times [i] = 0f;}
+		this.levels[1].times [0] = 40f;
+		this.levels[1].times [1] = 60f;
+		this.levels[1].times [2] = 80f;
+		this.levels[1].laps = 0;
+
+		this.levels[2] = new LevelData ();
+		this.levels[2].id = 1;//1 start
+		this.levels[2].scene = "RaceGrass1";
+		this.levels[2].points = 0;
+		this.levels[2].isNew = false;
+		this.levels[2].locked = false;
+		this.levels[2].cars = new int[3];
+		this.levels[2].cars [0] = 3;
+		this.levels[2].cars [1] = 3;
+		this.levels[2].cars [2] = 4;
+		this.levels[2].stage = 1;
+		this.levels[2].type = 1;
+		this.levels[2].times = new float[3];
+		this.levels[2].times [0] = 40f;
+		this.levels[2].times [1] = 45f;
+		this.levels[2].times [2] = 50f;
+		this.levels[2].laps = 2;
+
+		this.levels[3] = new LevelData ();
+		this.levels[3].id = 1;//1 start
+		this.levels[3].scene = "RaceWinter1";
+		this.levels[3].points = 0;
+		this.levels[3].isNew = false;
+		this.levels[3].locked = false;
+		this.levels[3].cars = new int[3];
+		this.levels[3].cars [0] = 0;
+		this.levels[3].cars [1] = 0;
+		this.levels[3].cars [2] = 1;
+		this.levels[3].stage = 1;
+		this.levels[3].type = 0;
+		this.levels[3].times = new float[3];
+		this.levels[3].times [0] = 40f;
+		this.levels[3].times [1] = 45f;
+		this.levels[3].times [2] = 50f;
+		this.levels[3].laps = 1;
+
+		this.levels[4] = new LevelData ();
+		this.levels[4].id = 1;//1 start
+		this.levels[4].scene = "Deliver1";
+		this.levels[4].points = 0;
+		this.levels[4].isNew = false;
+		this.levels[4].locked = false;
+		this.levels[4].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[4].cars [i] = 0;}
+		this.levels[4].stage = 1;
+		this.levels[4].type = 3;
+		this.levels[4].times = new float[3];
+		this.levels[4].times [0] = 12f;
+		this.levels[4].times [1] = 15f;
+		this.levels[4].times [2] = 18f;
+
+
+		this.levels[5] = new LevelData ();
+		this.levels[5].id = 1;//1 start
+		this.levels[5].scene = "RaceSummer1";
+		this.levels[5].points = 0;
+		this.levels[5].isNew = false;
+		this.levels[5].locked = true;
+		this.levels[5].cars = new int[3];
+		this.levels[5].cars [0] = 3;
+		this.levels[5].cars [1] = 4;
+		this.levels[5].cars [2] = 3;
+		this.levels[5].stage = 1;
+		this.levels[5].type = 1;
+		this.levels[5].times = new float[3];
+		this.levels[5].times [0] = 40f;
+		this.levels[5].times [1] = 45f;
+		this.levels[5].times [2] = 50f;
+		this.levels[5].laps = 1;
+
+		this.levels[6] = new LevelData ();
+		this.levels[6].id = 0;//0 demo
+		this.levels[6].scene = "Demol2";
+		this.levels[6].points = 0;
+		this.levels[6].isNew = false;
+		this.levels[6].locked = true;
+		this.levels[6].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[6].cars [i] = 0;}
+		this.levels[6].stage = 1;
+		this.levels[6].type = 2;
+		this.levels[6].times = new float[3];
+		this.levels[6].laps = 0;
+		this.levels[6].times [0] = 80f;
+		this.levels[6].times [1] = 100f;
+		this.levels[6].times [2] = 120f;
+
+		this.levels[7] = new LevelData ();
+		this.levels[7].id = 1;//1 start
+		this.levels[7].scene = "Deliver2";
+		this.levels[7].points = 0;
+		this.levels[7].isNew = false;
+		this.levels[7].locked = true;
+		this.levels[7].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[7].cars [i] = 0;}
+		this.levels[7].stage = 1;
+		this.levels[7].type = 3;
+		this.levels[7].times = new float[3];
+		this.levels[7].times [0] = 25f;
+		this.levels[7].times [1] = 29f;
+		this.levels[7].times [2] = 33f;
+
+		this.levels[8] = new LevelData ();
+		this.levels[8].id = 1;//1 start
+		this.levels[8].scene = "RaceGrass2";
+		this.levels[8].points = 0;
+		this.levels[8].isNew = false;
+		this.levels[8].locked = true;
+		this.levels[8].cars = new int[3];
+		this.levels[8].cars [0] = 3;
+		this.levels[8].cars [1] = 3;
+		this.levels[8].cars [2] = 4;
+		this.levels[8].stage = 1;
+		this.levels[8].type = 1;
+		this.levels[8].times = new float[3];
+		this.levels[8].times [0] = 40f;
+		this.levels[8].times [1] = 45f;
+		this.levels[8].times [2] = 50f;
+		this.levels[8].laps = 2;
+
+		this.levels[9] = new LevelData ();
+		this.levels[9].id = 1;//1 start
+		this.levels[9].scene = "RaceSummer1";
+		this.levels[9].points = 0;
+		this.levels[9].isNew = false;
+		this.levels[9].locked = true;
+		this.levels[9].cars = new int[3];
+		this.levels[9].cars [0] = 0;
+		this.levels[9].cars [1] = 1;
+		this.levels[9].cars [2] = 1;
+		this.levels[9].stage = 1;
+		this.levels[9].type = 0;
+		this.levels[9].times = new float[3];
+		this.levels[9].times [0] = 40f;
+		this.levels[9].times [1] = 45f;
+		this.levels[9].times [2] = 50f;
+		this.levels[9].laps = 2;
+
+		this.levels[10] = new LevelData ();
+		this.levels[10].id = 1;//1 start
+		this.levels[10].scene = "Deliver3";
+		this.levels[10].points = 0;
+		this.levels[10].isNew = false;
+		this.levels[10].locked = true;
+		this.levels[10].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[10].cars [i] = 0;}
+		this.levels[10].stage = 1;
+		this.levels[10].type = 3;
+		this.levels[10].times = new float[3];
+		this.levels[10].times [0] = 30f;
+		this.levels[10].times [1] = 33f;
+		this.levels[10].times [2] = 36f;
+
+		this.levels[11] = new LevelData ();
+		this.levels[11].id = 1;//1 start
+		this.levels[11].scene = "RaceSummer2";
+		this.levels[11].points = 0;
+		this.levels[11].isNew = false;
+		this.levels[11].locked = true;
+		this.levels[11].cars = new int[3];
+		this.levels[11].cars [0] = 1;
+		this.levels[11].cars [1] = 1;
+		this.levels[11].cars [2] = 0;
+		this.levels[11].stage = 2;
+		this.levels[11].type = 0;
+		this.levels[11].times = new float[3];
+		this.levels[11].times [0] = 40f;
+		this.levels[11].times [1] = 45f;
+		this.levels[11].times [2] = 50f;
+		this.levels[11].laps = 2;
+
+		this.levels[12] = new LevelData ();
+		this.levels[12].id = 1;//1 start
+		this.levels[12].scene = "RaceWinter2";
+		this.levels[12].points = 0;
+		this.levels[12].isNew = false;
+		this.levels[12].locked = true;
+		this.levels[12].cars = new int[3];
+		this.levels[12].cars [0] = 4;
+		this.levels[12].cars [1] = 3;
+		this.levels[12].cars [2] = 3;
+		this.levels[12].stage = 2;
+		this.levels[12].type = 1;
+		this.levels[12].times = new float[3];
+		this.levels[12].times [0] = 40f;
+		this.levels[12].times [1] = 45f;
+		this.levels[12].times [2] = 50f;
+		this.levels[12].laps = 1;
+
+		this.levels[13] = new LevelData ();
+		this.levels[13].id = 1;//1 start
+		this.levels[13].scene = "Demol3";
+		this.levels[13].points = 0;
+		this.levels[13].isNew = false;
+		this.levels[13].locked = true;
+		this.levels[13].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[13].cars [i] = 0;}
+		this.levels[13].stage = 1;
+		this.levels[13].type = 2;
+		this.levels[13].times = new float[3];
+		this.levels[13].times [0] = 80f;
+		this.levels[13].times [1] = 100f;
+		this.levels[13].times [2] = 120f;
+
+		this.levels[14] = new LevelData ();
+		this.levels[14].id = 1;//1 start
+		this.levels[14].scene = "Deliver4";
+		this.levels[14].points = 0;
+		this.levels[14].isNew = false;
+		this.levels[14].locked = true;
+		this.levels[14].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[14].cars [i] = 0;}
+		this.levels[14].stage = 1;
+		this.levels[14].type = 3;
+		this.levels[14].times = new float[3];
+		this.levels[14].times [0] = 25f;
+		this.levels[14].times [1] = 27f;
+		this.levels[14].times [2] = 29f;
+
+		this.levels[15] = new LevelData ();
+		this.levels[15].id = 1;//1 start
+		this.levels[15].scene = "RaceGrass1";
+		this.levels[15].points = 0;
+		this.levels[15].isNew = false;
+		this.levels[15].locked = true;
+		this.levels[15].cars = new int[3];
+		this.levels[15].cars [0] = 0;
+		this.levels[15].cars [1] = 1;
+		this.levels[15].cars [2] = 2;
+		this.levels[15].stage = 3;
+		this.levels[15].type = 0;
+		this.levels[15].times = new float[3];
+		this.levels[15].times [0] = 40f;
+		this.levels[15].times [1] = 45f;
+		this.levels[15].times [2] = 50f;
+		this.levels[15].laps = 3;
+
+		this.levels[16] = new LevelData ();
+		this.levels[16].id = 1;//1 start
+		this.levels[16].scene = "RaceWinter1";
+		this.levels[16].points = 0;
+		this.levels[16].isNew = false;
+		this.levels[16].locked = true;
+		this.levels[16].cars = new int[3];
+		this.levels[16].cars [0] = 4;
+		this.levels[16].cars [1] = 4;
+		this.levels[16].cars [2] = 3;
+		this.levels[16].stage = 3;
+		this.levels[16].type = 1;
+		this.levels[16].times = new float[3];
+		this.levels[16].times [0] = 40f;
+		this.levels[16].times [1] = 45f;
+		this.levels[16].times [2] = 50f;
+		this.levels[16].laps = 2;
+
+		this.levels[17] = new LevelData ();
+		this.levels[17].id = 1;//1 start
+		this.levels[17].scene = "Deliver5";
+		this.levels[17].points = 0;
+		this.levels[17].isNew = false;
+		this.levels[17].locked = true;
+		this.levels[17].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[17].cars [i] = 0;}
+		this.levels[17].stage = 1;
+		this.levels[17].type = 3;
+		this.levels[17].times = new float[3];
+		this.levels[17].times [0] = 40f;
+		this.levels[17].times [1] = 47f;
+		this.levels[17].times [2] = 54f;
+
+		this.levels[18] = new LevelData ();
+		this.levels[18].id = 17;
+		this.levels[18].scene = "Demol5";
+		this.levels[18].points = 0;
+		this.levels[18].isNew = false;
+		this.levels[18].locked = true;
+		this.levels[18].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[18].cars [i] = 0;}
+		this.levels[18].stage = 1;
+		this.levels[18].type = 2;
+		this.levels[18].times = new float[3];
+		this.levels[18].times [0] = 110f;
+		this.levels[18].times [1] = 130f;
+		this.levels[18].times [2] = 160f;
+
+		this.levels[19] = new LevelData ();
+		this.levels[19].id = 1;//1 start
+		this.levels[19].scene = "RaceGrass2";
+		this.levels[19].points = 0;
+		this.levels[19].isNew = false;
+		this.levels[19].locked = true;
+		this.levels[19].cars = new int[3];
+		this.levels[19].cars [0] = 3;
+		this.levels[19].cars [1] = 3;
+		this.levels[19].cars [2] = 4;
+		this.levels[19].stage = 3;
+		this.levels[19].type = 1;
+		this.levels[19].times = new float[3];
+		this.levels[19].times [0] = 40f;
+		this.levels[19].times [1] = 45f;
+		this.levels[19].times [2] = 50f;
+		this.levels[19].laps = 2;
+
+		this.levels[20] = new LevelData ();
+		this.levels[20].id = 1;//1 start
+		this.levels[20].scene = "RaceSummer2";
+		this.levels[20].points = 0;
+		this.levels[20].isNew = false;
+		this.levels[20].locked = true;
+		this.levels[20].cars = new int[3];
+		this.levels[20].cars [0] = 0;
+		this.levels[20].cars [1] = 1;
+		this.levels[20].cars [2] = 2;
+		this.levels[20].stage = 3;
+		this.levels[20].type = 0;
+		this.levels[20].times = new float[3];
+		this.levels[20].times [0] = 40f;
+		this.levels[20].times [1] = 45f;
+		this.levels[20].times [2] = 50f;
+		this.levels[20].laps = 2;
+
+		this.levels[21] = new LevelData ();
+		this.levels[21].id = 1;//1 start
+		this.levels[21].scene = "Deliver3";
+		this.levels[21].points = 0;
+		this.levels[21].isNew = false;
+		this.levels[21].locked = true;
+		this.levels[21].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[21].cars [i] = 0;}
+		this.levels[21].stage = 1;
+		this.levels[21].type = 3;
+		this.levels[21].times = new float[3];
+		this.levels[21].times [0] = 27f;
+		this.levels[21].times [1] = 30f;
+		this.levels[21].times [2] = 33f;
+
+		this.levels[22] = new LevelData ();
+		this.levels[22].id = 1;//1 start
+		this.levels[22].scene = "Demol4";
+		this.levels[22].points = 0;
+		this.levels[22].isNew = false;
+		this.levels[22].locked = true;
+		this.levels[22].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[22].cars [i] = 0;}
+		this.levels[22].stage = 5;
+		this.levels[22].type = 2;
+		this.levels[22].times = new float[3];
+		this.levels[22].times [0] = 60f;
+		this.levels[22].times [1] = 73f;
+		this.levels[22].times [2] = 86f;
+
+		this.levels[23] = new LevelData ();
+		this.levels[23].id = 1;//1 start
+		this.levels[23].scene = "RaceSummer1";
+		this.levels[23].points = 0;
+		this.levels[23].isNew = false;
+		this.levels[23].locked = true;
+		this.levels[23].cars = new int[3];
+		this.levels[23].cars [0] = 3;
+		this.levels[23].cars [1] = 3;
+		this.levels[23].cars [2] = 5;
+		this.levels[23].stage = 4;
+		this.levels[23].type = 1;
+		this.levels[23].times = new float[3];
+		this.levels[23].times [0] = 40f;
+		this.levels[23].times [1] = 45f;
+		this.levels[23].times [2] = 50f;
+		this.levels[23].laps = 2;
+
+		this.levels[24] = new LevelData ();
+		this.levels[24].id = 1;
+		this.levels[24].scene = "Demol2";
+		this.levels[24].points = 0;
+		this.levels[24].isNew = false;
+		this.levels[24].locked = true;
+		this.levels[24].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[24].cars [i] = 0;}
+		this.levels[24].stage = 5;
+		this.levels[24].type = 2;
+		this.levels[24].times = new float[3];
+		this.levels[24].times [0] = 68f;
+		this.levels[24].times [1] = 76f;
+		this.levels[24].times [2] = 84f;
+
+		this.levels[25] = new LevelData ();
+		this.levels[25].id = 1;//1 start
+		this.levels[25].scene = "RaceGrass1";
+		this.levels[25].points = 0;
+		this.levels[25].isNew = false;
+		this.levels[25].locked = true;
+		this.levels[25].cars = new int[3];
+		this.levels[25].cars [0] = 3;
+		this.levels[25].cars [1] = 3;
+		this.levels[25].cars [2] = 5;
+		this.levels[25].stage = 6;
+		this.levels[25].type = 1;
+		this.levels[25].times = new float[3];
+		this.levels[25].times [0] = 40f;
+		this.levels[25].times [1] = 45f;
+		this.levels[25].times [2] = 50f;
+		this.levels[25].laps = 3;
+
+		this.levels[26] = new LevelData ();
+		this.levels[26].id = 1;//1 start
+		this.levels[26].scene = "RaceSummer1";
+		this.levels[26].points = 0;
+		this.levels[26].isNew = false;
+		this.levels[26].locked = true;
+		this.levels[26].cars = new int[3];
+		this.levels[26].cars [0] = 1;
+		this.levels[26].cars [1] = 1;
+		this.levels[26].cars [2] = 2;
+		this.levels[26].stage = 6;
+		this.levels[26].type = 0;
+		this.levels[26].times = new float[3];
+		this.levels[26].times [0] = 40f;
+		this.levels[26].times [1] = 45f;
+		this.levels[26].times [2] = 50f;
+		this.levels[26].laps = 2;
+
+		this.levels[27] = new LevelData ();
+		this.levels[27].id = 1;//1 start
+		this.levels[27].scene = "Deliver4";
+		this.levels[27].points = 0;
+		this.levels[27].isNew = false;
+		this.levels[27].locked = true;
+		this.levels[27].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[27].cars [i] = 0;}
+		this.levels[27].stage = 1;
+		this.levels[27].type = 3;
+		this.levels[27].times = new float[3];
+		this.levels[27].times [0] = 22f;
+		this.levels[27].times [1] = 26f;
+		this.levels[27].times [2] = 28f;
+
+		this.levels[28] = new LevelData ();
+		this.levels[28].id = 1;//1 start
+		this.levels[28].scene = "RaceWinter2";
+		this.levels[28].points = 0;
+		this.levels[28].isNew = false;
+		this.levels[28].locked = true;
+		this.levels[28].cars = new int[3];
+		this.levels[28].cars [0] = 1;
+		this.levels[28].cars [1] = 2;
+		this.levels[28].cars [2] = 2;
+		this.levels[28].stage = 6;
+		this.levels[28].type = 0;
+		this.levels[28].times = new float[3];
+		this.levels[28].times [0] = 40f;
+		this.levels[28].times [1] = 45f;
+		this.levels[28].times [2] = 50f;
+		this.levels[28].laps = 1;
+
+		this.levels[29] = new LevelData ();
+		this.levels[29].id = 1;//1 start
+		this.levels[29].scene = "RaceGrass1";
+		this.levels[29].points = 0;
+		this.levels[29].isNew = false;
+		this.levels[29].locked = true;
+		this.levels[29].cars = new int[3];
+		this.levels[29].cars [0] = 4;
+		this.levels[29].cars [1] = 4;
+		this.levels[29].cars [2] = 4;
+		this.levels[29].stage = 6;
+		this.levels[29].type = 1;
+		this.levels[29].times = new float[3];
+		this.levels[29].times [0] = 40f;
+		this.levels[29].times [1] = 45f;
+		this.levels[29].times [2] = 50f;
+		this.levels[29].laps = 1;
+
+		this.levels[30] = new LevelData ();
+		this.levels[30].id = 1;//1 start
+		this.levels[30].scene = "RaceSummer1";
+		this.levels[30].points = 0;
+		this.levels[30].isNew = false;
+		this.levels[30].locked = true;
+		this.levels[30].cars = new int[3];
+		this.levels[30].cars [0] = 1;
+		this.levels[30].cars [1] = 2;
+		this.levels[30].cars [2] = 2;
+		this.levels[30].stage = 1;
+		this.levels[30].type = 0;
+		this.levels[30].times = new float[3];
+		this.levels[30].times [0] = 40f;
+		this.levels[30].times [1] = 45f;
+		this.levels[30].times [2] = 50f;
+		this.levels[30].laps = 2;
+
+		this.levels[31] = new LevelData ();
+		this.levels[31].id = 1;//1 start
+		this.levels[31].scene = "Deliver5";
+		this.levels[31].points = 0;
+		this.levels[31].isNew = false;
+		this.levels[31].locked = true;
+		this.levels[31].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[31].cars [i] = 0;}
+		this.levels[31].stage = 1;
+		this.levels[31].type = 3;
+		this.levels[31].times = new float[3];
+		this.levels[31].times [0] = 38f;
+		this.levels[31].times [1] = 42f;
+		this.levels[31].times [2] = 46f;
+
+		this.levels[32] = new LevelData ();
+		this.levels[32].id = 1;//1 start
+		this.levels[32].scene = "Demol5";
+		this.levels[32].points = 0;
+		this.levels[32].isNew = false;
+		this.levels[32].locked = true;
+		this.levels[32].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[32].cars [i] = 0;}
+		this.levels[32].stage = 5;
+		this.levels[32].type = 2;
+		this.levels[32].times = new float[3];
+		this.levels[32].times [0] = 95f;
+		this.levels[32].times [1] = 115f;
+		this.levels[32].times [2] = 140f;
+
+		this.levels[33] = new LevelData ();
+		this.levels[33].id = 1;//1 start
+		this.levels[33].scene = "RaceWinter2";
+		this.levels[33].points = 0;
+		this.levels[33].isNew = false;
+		this.levels[33].locked = true;
+		this.levels[33].cars = new int[3];
+		this.levels[33].cars [0] = 5;
+		this.levels[33].cars [1] = 4;
+		this.levels[33].cars [2] = 4;
+		this.levels[33].stage = 2;
+		this.levels[33].type = 1;
+		this.levels[33].times = new float[3];
+		this.levels[33].times [0] = 40f;
+		this.levels[33].times [1] = 45f;
+		this.levels[33].times [2] = 50f;
+		this.levels[33].laps = 1;
+
+		this.levels[34] = new LevelData ();
+		this.levels[34].id = 1;//1 start
+		this.levels[34].scene = "Deliver2";
+		this.levels[34].points = 0;
+		this.levels[34].isNew = false;
+		this.levels[34].locked = true;
+		this.levels[34].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[34].cars [i] = 0;}
+		this.levels[34].stage = 1;
+		this.levels[34].type = 3;
+		this.levels[34].times = new float[3];
+		this.levels[34].times [0] = 21f;
+		this.levels[34].times [1] = 24f;
+		this.levels[34].times [2] = 27f;
+
+		this.levels[35] = new LevelData ();
+		this.levels[35].id = 1;//1 start
+		this.levels[35].scene = "RaceWinter2";
+		this.levels[35].points = 0;
+		this.levels[35].isNew = false;
+		this.levels[35].locked = true;
+		this.levels[35].cars = new int[3];
+		this.levels[35].cars [0] = 5;
+		this.levels[35].cars [1] = 5;
+		this.levels[35].cars [2] = 4;
+		this.levels[35].stage = 1;
+		this.levels[35].type = 1;
+		this.levels[35].times = new float[3];
+		this.levels[35].times [0] = 40f;
+		this.levels[35].times [1] = 45f;
+		this.levels[35].times [2] = 50f;
+		this.levels[35].laps = 1;
+
+		this.levels[36] = new LevelData ();
+		this.levels[36].id = 0;//0 demo
+		this.levels[36].scene = "Demol2";
+		this.levels[36].points = 0;
+		this.levels[36].isNew = false;
+		this.levels[36].locked = true;
+		this.levels[36].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[36].cars [i] = 0;}
+		this.levels[36].stage = 1;
+		this.levels[36].type = 2;
+		this.levels[36].times = new float[3];
+		this.levels[36].laps = 0;
+		this.levels[36].times [0] = 62f;
+		this.levels[36].times [1] = 72f;
+		this.levels[36].times [2] = 82f;
+
+		this.levels[37] = new LevelData ();
+		this.levels[37].id = 1;//1 start
+		this.levels[37].scene = "Deliver1";
+		this.levels[37].points = 0;
+		this.levels[37].isNew = false;
+		this.levels[37].locked = true;
+		this.levels[37].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[37].cars [i] = 0;}
+		this.levels[37].stage = 1;
+		this.levels[37].type = 3;
+		this.levels[37].times = new float[3];
+		this.levels[37].times [0] = 12f;
+		this.levels[37].times [1] = 15f;
+		this.levels[37].times [2] = 18f;
+
+		this.levels[38] = new LevelData ();
+		this.levels[38].id = 1;//1 start
+		this.levels[38].scene = "RaceGrass2";
+		this.levels[38].points = 0;
+		this.levels[38].isNew = false;
+		this.levels[38].locked = true;
+		this.levels[38].cars = new int[3];
+		this.levels[38].cars [0] = 5;
+		this.levels[38].cars [1] = 5;
+		this.levels[38].cars [2] = 4;
+		this.levels[38].stage = 1;
+		this.levels[38].type = 1;
+		this.levels[38].times = new float[3];
+		this.levels[38].times [0] = 40f;
+		this.levels[38].times [1] = 45f;
+		this.levels[38].times [2] = 50f;
+		this.levels[38].laps = 2;
+
+		this.levels[39] = new LevelData ();
+		this.levels[39].id = 1;//1 start
+		this.levels[39].scene = "RaceSummer1";
+		this.levels[39].points = 0;
+		this.levels[39].isNew = false;
+		this.levels[39].locked = true;
+		this.levels[39].cars = new int[3];
+		this.levels[39].cars [0] = 2;
+		this.levels[39].cars [1] = 1;
+		this.levels[39].cars [2] = 1;
+		this.levels[39].stage = 1;
+		this.levels[39].type = 0;
+		this.levels[39].times = new float[3];
+		this.levels[39].times [0] = 40f;
+		this.levels[39].times [1] = 45f;
+		this.levels[39].times [2] = 50f;
+		this.levels[39].laps = 2;
+
+		this.levels[40] = new LevelData ();
+		this.levels[40].id = 1;//1 start
+		this.levels[40].scene = "RaceGrass2";
+		this.levels[40].points = 0;
+		this.levels[40].isNew = false;
+		this.levels[40].locked = true;
+		this.levels[40].cars = new int[3];
+		this.levels[40].cars [0] = 5;
+		this.levels[40].cars [1] = 5;
+		this.levels[40].cars [2] = 4;
+		this.levels[40].stage = 6;
+		this.levels[40].type = 1;
+		this.levels[40].times = new float[3];
+		this.levels[40].times [0] = 40f;
+		this.levels[40].times [1] = 45f;
+		this.levels[40].times [2] = 50f;
+		this.levels[40].laps = 3;
+
+		this.levels[41] = new LevelData ();
+		this.levels[41].id = 1;//1 start
+		this.levels[41].scene = "RaceSummer2";
+		this.levels[41].points = 0;
+		this.levels[41].isNew = false;
+		this.levels[41].locked = true;
+		this.levels[41].cars = new int[3];
+		this.levels[41].cars [0] = 2;
+		this.levels[41].cars [1] = 2;
+		this.levels[41].cars [2] = 1;
+		this.levels[41].stage = 6;
+		this.levels[41].type = 0;
+		this.levels[41].times = new float[3];
+		this.levels[41].times [0] = 40f;
+		this.levels[41].times [1] = 45f;
+		this.levels[41].times [2] = 50f;
+		this.levels[41].laps = 3;
+
+		this.levels[42] = new LevelData ();
+		this.levels[42].id = 1;//1 start
+		this.levels[42].scene = "Demol4";
+		this.levels[42].points = 0;
+		this.levels[42].isNew = false;
+		this.levels[42].locked = true;
+		this.levels[42].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[27].cars [i] = 0;}
+		this.levels[42].stage = 1;
+		this.levels[42].type = 2;
+		this.levels[42].times = new float[3];
+		this.levels[42].times [0] = 56f;
+		this.levels[42].times [1] = 64f;
+		this.levels[42].times [2] = 72f;
+
+		this.levels[43] = new LevelData ();
+		this.levels[43].id = 1;//1 start
+		this.levels[43].scene = "RaceWinter2";
+		this.levels[43].points = 0;
+		this.levels[43].isNew = false;
+		this.levels[43].locked = true;
+		this.levels[43].cars = new int[3];
+		this.levels[43].cars [0] = 1;
+		this.levels[43].cars [1] = 2;
+		this.levels[43].cars [2] = 2;
+		this.levels[43].stage = 6;
+		this.levels[43].type = 0;
+		this.levels[43].times = new float[3];
+		this.levels[43].times [0] = 40f;
+		this.levels[43].times [1] = 45f;
+		this.levels[43].times [2] = 50f;
+		this.levels[43].laps = 3;
+
+		this.levels[44] = new LevelData ();
+		this.levels[44].id = 1;//1 start
+		this.levels[44].scene = "RaceGrass1";
+		this.levels[44].points = 0;
+		this.levels[44].isNew = false;
+		this.levels[44].locked = true;
+		this.levels[44].cars = new int[3];
+		this.levels[44].cars [0] = 4;
+		this.levels[44].cars [1] = 4;
+		this.levels[44].cars [2] = 4;
+		this.levels[44].stage = 6;
+		this.levels[44].type = 1;
+		this.levels[44].times = new float[3];
+		this.levels[44].times [0] = 40f;
+		this.levels[44].times [1] = 45f;
+		this.levels[44].times [2] = 50f;
+		this.levels[44].laps = 4;
+
+		this.levels[45] = new LevelData ();
+		this.levels[45].id = 1;//1 start
+		this.levels[45].scene = "RaceWinter1";
+		this.levels[45].points = 0;
+		this.levels[45].isNew = false;
+		this.levels[45].locked = true;
+		this.levels[45].cars = new int[3];
+		this.levels[45].cars [0] = 5;
+		this.levels[45].cars [1] = 5;
+		this.levels[45].cars [2] = 5;
+		this.levels[45].stage = 1;
+		this.levels[45].type = 1;
+		this.levels[45].times = new float[3];
+		this.levels[45].times [0] = 40f;
+		this.levels[45].times [1] = 45f;
+		this.levels[45].times [2] = 50f;
+		this.levels[45].laps = 3;
+
+		this.levels[46] = new LevelData ();
+		this.levels[46].id = 0;//0 demo
+		this.levels[46].scene = "Demol5";
+		this.levels[46].points = 0;
+		this.levels[46].isNew = false;
+		this.levels[46].locked = true;
+		this.levels[46].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[46].cars [i] = 0;}
+		this.levels[46].stage = 1;
+		this.levels[46].type = 2;
+		this.levels[46].times = new float[3];
+		this.levels[46].laps = 0;
+		this.levels[46].times [0] = 82f;
+		this.levels[46].times [1] = 99f;
+		this.levels[46].times [2] = 115f;
+
+		this.levels[47] = new LevelData ();
+		this.levels[47].id = 1;//1 start
+		this.levels[47].scene = "Deliver5";
+		this.levels[47].points = 0;
+		this.levels[47].isNew = false;
+		this.levels[47].locked = true;
+		this.levels[47].cars = new int[3];
+		for (int i = 0; i < 3; i++) {this.levels[47].cars [i] = 0;}
+		this.levels[47].stage = 1;
+		this.levels[47].type = 3;
+		this.levels[47].times = new float[3];
+		this.levels[47].times [0] = 35f;
+		this.levels[47].times [1] = 40f;
+		this.levels[47].times [2] = 45f;
+
+		this.levels[48] = new LevelData ();
+		this.levels[48].id = 1;//1 start
+		this.levels[48].scene = "RaceSummer2";
+		this.levels[48].points = 0;
+		this.levels[48].isNew = false;
+		this.levels[48].locked = true;
+		this.levels[48].cars = new int[3];
+		this.levels[48].cars [0] = 5;
+		this.levels[48].cars [1] = 5;
+		this.levels[48].cars [2] = 5;
+		this.levels[48].stage = 1;
+		this.levels[48].type = 1;
+		this.levels[48].times = new float[3];
+		this.levels[48].times [0] = 40f;
+		this.levels[48].times [1] = 45f;
+		this.levels[48].times [2] = 50f;
+		this.levels[48].laps = 3;
+
+		this.levels[49] = new LevelData ();
+		this.levels[49].id = 1;//1 start
+		this.levels[49].scene = "RaceSummer1";
+		this.levels[49].points = 0;
+		this.levels[49].isNew = false;
+		this.levels[49].locked = true;
+		this.levels[49].cars = new int[3];
+		this.levels[49].cars [0] = 2;
+		this.levels[49].cars [1] = 2;
+		this.levels[49].cars [2] = 2;
+		this.levels[49].stage = 1;
+		this.levels[49].type = 0;
+		this.levels[49].times = new float[3];
+		this.levels[49].times [0] = 40f;
+		this.levels[49].times [1] = 45f;
+		this.levels[49].times [2] = 50f;
+		this.levels[49].laps = 4;
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class racerTexture : MonoBehaviour
+{	
+	
+	
+	public GameObject racerObject;
+	public GameObject carObject;
+	
+
+	// Use this for initialization
+	void Start ()
+	{
+		
+		Debug.Log("Melvelin log: Car name on texture load = : " + carObject.name);
+		
+		
+		int x = PlayerPrefs.GetInt("OpoSuit" + carObject.name.ToString());
+		Debug.Log("Melvelin log: Texture id = : " + x);
+		Texture racerText = Resources.Load("Racer" + x.ToString()) as Texture;
+		
+		
+		racerObject.renderer.material.SetTexture("_MainTex",racerText);
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+
+	}
+}

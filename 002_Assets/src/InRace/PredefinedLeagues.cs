@@ -1,0 +1,18 @@
+public class PredefinedLeague
+{
+	public int playersNumber;
+	public int racesNumber;
+	public string[] races;
+	public string leagueName;
+	public int leagueId;
+
+	private void PredefinedLeagues()
+	{
+		races = new string[10];
+	}
+}
+public class dupaClass
+{
+	public int[] fake;
+	public int fakeInt;
+}

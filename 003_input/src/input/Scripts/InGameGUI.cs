@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class InGameGUI : MonoBehaviour
+{
+    private int money;
+    public GameObject menu;
+    public InGameGUI()
+    {
+    }
+    
+    public void Awake()
+    {
+        menu = GameObject.Find("menu");
+    }
+    
+    public void OnGUI()
+    {
+    }
+}
