@@ -203,6 +203,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
         this.setSuspension();
         this.setWheel();
         this.setCenterOfMass();
+        this.setWeight();
     }
 
     public virtual void raceOver()

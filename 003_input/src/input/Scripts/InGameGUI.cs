@@ -17,4 +17,9 @@ public class InGameGUI : MonoBehaviour
     public void OnGUI()
     {
     }
+    
+    public void raceOver()
+    {
+        (menu.GetComponent("ArcadeMenu") as ArcadeMenu).enabled = true;
+    }
 }

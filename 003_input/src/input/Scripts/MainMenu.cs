@@ -26,6 +26,30 @@ public class MainMenu : MonoBehaviour
         (menu.GetComponent("LeagueTable") as LeagueTable).enabled = false;
     }
     
+    public void Start()
+    {
+        myStyle = (menu.GetComponent("GeneralManager") as GeneralManager).myStyle;
+    }
+    
+    public void OnGUI()
+    {
+        if(GUI.Button(new Rect(40*GuiScaleX,20*GuiScaleY,20*GuiScaleX,15*GuiScaleY), "Arcade", myStyle))
+        {
+            (menu.GetComponent("ArcadeMenu") as ArcadeMenu).enabled = true;
+            (menu.GetComponent("MainMenu") as MainMenu).enabled = false;
+        }
+        if(GUI.Button(new Rect(40*GuiScaleX,40*GuiScaleY,20*GuiScaleX,15*GuiScaleY), "Career", myStyle))
+        {
+            (menu.GetComponent("CareerMenu") as CareerMenu).enabled = true;
+            (menu.GetComponent("MainMenu") as MainMenu).enabled = false;
+        }
+        if(GUI.Button(new Rect(40*GuiScaleX,60*GuiScaleY,20*GuiScaleX,15*GuiScaleY), "League table", myStyle))
+        {
+            (menu.GetComponent("LeagueTable") as LeagueTable).enabled = true;
+            (menu.GetComponent("MainMenu") as MainMenu).enabled = false;
+        }
+    }
+    
     public void Enable()
     {
         (menu.GetComponent("MainMenu") as MainMenu).enabled = true;
