@@ -162,22 +162,22 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
-            SendMessage(methodName, null, 0);
+            deliver(methodName, null);
         }
 
         public void SendMessage(string methodName, object value)
         {
-            SendMessage(methodName, value, 1);
+            deliver(methodName, new object[] { value });
         }
 
         // Calls the method on every script of the object, private or public, enabled or not.
-        private void SendMessage(string methodName, object value, int arguments)
+        private void deliver(string methodName, object[] arguments)
         {
             bool received = false;
             foreach (Component c in gameObject.components.ToArray())
             {
                 if (c is MonoBehaviour script)
-                    received |= script.call(methodName, arguments == 0 ? null : new object[] { value });
+                    received |= script.call(methodName, arguments);
             }
             if (!received)
                 Debug.Log("SendMessage " + methodName + " has no receiver!");
