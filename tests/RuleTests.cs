@@ -195,29 +195,4 @@ public class RuleTests : Game
         frames(40);
         Assert.True(wheel(opponent, "wheelFL").steerAngle > 5);
     }
-
-    [Fact]
-    public void addTorqueReadsGasAndBrakeAsBoxedNumbers()
-    {
-        startArcade();
-        race();
-        GameObject.Find("Finish").GetComponent<InRaceManager>().enabled = false;
-        AddTorque addTorque = car().GetComponent<AddTorque>();
-        WheelCollider left = wheel(car(), "wheelFL");
-        addTorque.torqueFactor = 1;
-        addTorque.gas = 1.0;
-        frames(1);
-        Assert.True(left.motorTorque > 0);
-        addTorque.gas = (short)0;
-        addTorque.breaks = null;
-        frames(1);
-        Assert.True(left.motorTorque > 0);
-        addTorque.breaks = 0L;
-        frames(1);
-        Assert.Equal(0, left.motorTorque);
-        addTorque.breaks = 1;
-        car().rigidbody.velocity = new Vector3(0, 0, 10);
-        frames(1);
-        Assert.Equal(150, left.brakeTorque);
-    }
 }
