@@ -12,8 +12,8 @@ public class ArcadeMenu : MonoBehaviour
     private string[] stagesStrings = new string[] {"Stage 1", "Stage 2", "Stage 3", "Stage 4", "Stage 5", "Stage 6", "Stage 7", "Stage 8", "Stage 9", "Stage 10"};
     private int selectionGridInt = 0;
     
-    private float GuiScaleX = Screen.width/100.0f;
-    private float GuiScaleY = Screen.height/100.0f;
+    private float GuiScaleX;
+    private float GuiScaleY;
     
     private Vector2 scrollViewVector = Vector2.zero;
     private string[] pointsInfo;
@@ -36,6 +36,8 @@ public class ArcadeMenu : MonoBehaviour
     
     void Start ()
     {
+        GuiScaleX = Screen.width/100.0f;
+        GuiScaleY = Screen.height/100.0f;
         wantToReset = false;
         initializeArcadeData();
         

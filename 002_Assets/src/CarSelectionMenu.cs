@@ -12,8 +12,8 @@ public class CarSelectionMenu : MonoBehaviour
     private Rect raceRect1, raceRect2, raceRect3;   //buttons rects for race buttons
     private Rect backRect;
 
-    private float GuiScaleX = Screen.width / 100f;
-    private float GuiScaleY = Screen.height / 100f;
+    private float GuiScaleX;
+    private float GuiScaleY;
 
     private bool isInUpgradeMenu; //game mode = is in upgrade menu
     private int raceType;
@@ -22,6 +22,8 @@ public class CarSelectionMenu : MonoBehaviour
 
     void Start()
     {
+        GuiScaleX = Screen.width / 100f;
+        GuiScaleY = Screen.height / 100f;
         Initialize();
     }
     void Update()

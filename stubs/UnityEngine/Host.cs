@@ -27,6 +27,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static string levelToLoad;
+        internal static bool constructing;
         internal static int clicked = -1;
         internal static string typed;
         private static List<Control> drawing = new List<Control>();
@@ -181,6 +182,12 @@ namespace UnityEngine
             string where = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
             Debug.Log(e.GetType().Name + ": " + e.Message + " " + where);
             errors.Add(e.ToString());
+        }
+
+        internal static int refuse(string member)
+        {
+            report(new InvalidOperationException(member + " is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead."));
+            return 0;
         }
 
         internal static void awake(Component c)

@@ -98,7 +98,9 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
+            Host.constructing = true;
             T c = new T();
+            Host.constructing = false;
             c.gameObject = this;
             components.Add(c);
             if (inScene)

@@ -12,11 +12,12 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
     }
 
-    // A phone-sized landscape screen.
+    // A phone-sized landscape screen. As in Unity, a script may not read it while it is being constructed
+    // (its constructor or field initializers): the error is logged and the value is 0.
     public static class Screen
     {
-        public static int width { get { return 800; } }
-        public static int height { get { return 480; } }
+        public static int width { get { return Host.constructing ? Host.refuse("get_width") : 800; } }
+        public static int height { get { return Host.constructing ? Host.refuse("get_height") : 480; } }
     }
 
     // Held keys and touches are set by the host.

@@ -6,8 +6,8 @@ public class InRaceManager : MonoBehaviour
 	private const int checkpointsNumber = 20;
 	public GUIStyle myStyle;
 	public GUIStyle myTextStyle;
-	private float GuiScaleX = Screen.width/100f;    //0.01 * width
-	private float GuiScaleY = Screen.height/100f;
+	private float GuiScaleX;    //0.01 * width
+	private float GuiScaleY;
 
 	private int maxCars = 6;
 
@@ -72,6 +72,8 @@ public class InRaceManager : MonoBehaviour
 
     void Start()
     {
+		GuiScaleX = Screen.width/100f;
+		GuiScaleY = Screen.height/100f;
 		brakeText = Resources.Load("brakePedal") as Texture;
 		gasText = Resources.Load("gasPedal") as Texture;
 		lapsDone = new int[4];

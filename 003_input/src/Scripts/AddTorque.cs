@@ -60,8 +60,6 @@ public class AddTorque : UnityEngine.MonoBehaviour
     {
         this.engineTorqueVal = 1;
         this.brakesVal = 50;
-        this.GuiScaleX = (float)UnityEngine.Screen.width / 100;
-        this.GuiScaleY = (float)UnityEngine.Screen.height / 100;
         this.carPrefabId = -1;
     }
 
@@ -78,6 +76,8 @@ public class AddTorque : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
+        this.GuiScaleX = (float)UnityEngine.Screen.width / 100;
+        this.GuiScaleY = (float)UnityEngine.Screen.height / 100;
         this.menu = UnityEngine.GameObject.Find("menu");
     }
 

@@ -7,12 +7,14 @@ public class ShowSpeed : MonoBehaviour {
 	private bool isPlayerCar;
     public GUIStyle myTextStyle;
 	
-	private float GuiScaleX = Screen.width/100.0f;
-	private float GuiScaleY = Screen.height/100.0f;
+	private float GuiScaleX;
+	private float GuiScaleY;
 	
 	// Use this for initialization
 	void Start ()
 	{
+		GuiScaleX = Screen.width/100.0f;
+		GuiScaleY = Screen.height/100.0f;
 		checkPlayerCar();
 		buttonPauseRec = new Rect(3.0f * GuiScaleX, 5.0f * GuiScaleY, 6.0f * GuiScaleX, 11.0f * GuiScaleY);
 		buttonPauseRec2 = new Rect(3.0f * GuiScaleX, 5.0f * GuiScaleY, 14.0f * GuiScaleX, 11.0f *GuiScaleY);

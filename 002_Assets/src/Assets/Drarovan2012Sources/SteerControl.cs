@@ -9,8 +9,8 @@ public class SteerControl : MonoBehaviour {
 	public bool isActive;
 	
 	
-	private float GuiScaleX = Screen.width/100.0f;
-	private float GuiScaleY = Screen.height/100.0f;
+	private float GuiScaleX;
+	private float GuiScaleY;
 	private Texture racerText;
 	private float trackXValue;
     private Rect sliderRec;
@@ -21,6 +21,8 @@ public class SteerControl : MonoBehaviour {
     // Use this for initialization
     void Start ()
 	{
+        GuiScaleX = Screen.width/100.0f;
+        GuiScaleY = Screen.height/100.0f;
         sliderRec = new Rect(2 * GuiScaleX, 70 * GuiScaleY, 45 * GuiScaleX, 28 * GuiScaleY);
         hSliderValue = 5.0f;
         mainSteer = 0;

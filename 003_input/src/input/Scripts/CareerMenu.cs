@@ -20,12 +20,12 @@ public class CareerMenu : MonoBehaviour
     public CareerMenu()
     {
         playerName = "Enter name";
-        GuiScaleX = ((float)Screen.width/100);
-        GuiScaleY = ((float)Screen.height/100);
     }
     
     public void Awake()
     {
+        GuiScaleX = ((float)Screen.width/100);
+        GuiScaleY = ((float)Screen.height/100);
         menu = GameObject.Find("menu");
         playerName = PlayerPrefs.GetString("HumanPlayerName");
         var playerNameSetData = PlayerPrefs.GetInt("HumanPlayerNameSet");

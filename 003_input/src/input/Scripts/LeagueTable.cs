@@ -13,8 +13,6 @@ public class LeagueTable : MonoBehaviour
     
     public LeagueTable()
     {
-        GuiScaleX = ((float)Screen.width/100);
-        GuiScaleY = ((float)Screen.height/100);
     }
     
     public void Start()
@@ -28,6 +26,8 @@ public class LeagueTable : MonoBehaviour
     
     public void Awake()
     {
+        GuiScaleX = ((float)Screen.width/100);
+        GuiScaleY = ((float)Screen.height/100);
         menu = GameObject.Find("menu");
     }
     

@@ -13,12 +13,12 @@ public class MainMenu : MonoBehaviour
     
     public MainMenu()
     {
-        GuiScaleX = ((float)Screen.width/100);
-        GuiScaleY = ((float)Screen.height/100);
     }
     
     public void Awake()
     {
+        GuiScaleX = ((float)Screen.width/100);
+        GuiScaleY = ((float)Screen.height/100);
         menu = GameObject.Find("menu");
         DontDestroyOnLoad(this);
         (menu.GetComponent("InGameGUI") as InGameGUI).enabled = false;
