@@ -62,6 +62,11 @@ public class JobTests : Game
         Assert.Equal(1, data.racingLevel);
         Assert.True(menu<CarSelectionMenu>().enabled);
         Assert.False(menu<ArcadeMenu>().enabled);
+        click("Back");
+        data.levels[45].locked = false;
+        clickCell(0);
+        Assert.Equal(45, data.racingLevel);
+        Assert.True(menu<CarSelectionMenu>().enabled);
 
         click("Back");
         click("Back");
@@ -114,6 +119,11 @@ public class JobTests : Game
     {
         startArcade();
         menu<ArcadeData>().partBought(0, 1, 2);
+        CarManager carManager = GameObject.Find("CarManagerName").GetComponent<CarManager>();
+        GameObject firstCamera = carManager.currentCamera;
+        carManager.setPlayerCar(1);
+        frames(1);
+        Assert.False(firstCamera);
         race();
         Assert.Equal("RaceSummer1", Host.scene);
         Assert.Equal(0, PlayerPrefs.GetInt("PlayerSetHood"));
@@ -169,6 +179,14 @@ public class JobTests : Game
         Assert.True(left.steerAngle < 0);
         Assert.Equal(left.steerAngle, right.steerAngle);
         Assert.True(shows("36") && shows(" mph"));
+
+        // A race manager that starts after the player's car exists hands it the gas too.
+        UnityEngine.Object.Destroy(GameObject.Find("Finish").GetComponent<InRaceManager>());
+        frames(1);
+        GameObject.Find("Finish").AddComponent<InRaceManager>();
+        Host.hold(KeyCode.UpArrow);
+        frames(3);
+        Assert.True(left.motorTorque > 0);
     }
 
     [Fact]

@@ -35,6 +35,7 @@ public class RuleTests : Game
         GeneralManager general = menu<GeneralManager>();
         LeagueData league = menu<LeagueData>();
         int[,] cases = { { 0, 2, 400 }, { 3, 1, 500 }, { 2, 2, 0 }, { 1, 3, 0 }, { 0, 4, 0 } };
+        int best = 0;
         for (int i = 0; i < cases.GetLength(0); i++)
         {
             league.arcadePrevPoints = cases[i, 0];
@@ -44,8 +45,15 @@ public class RuleTests : Game
             int before = cash;
             general.onRaceOver(0);
             Assert.Equal(cases[i, 2], cash - before);
-            Assert.Equal(cases[i, 1] < 4 ? 4 - cases[i, 1] : 0, menu<ArcadeData>().levels[0].points);
+            best = System.Math.Max(best, 4 - cases[i, 1]);
+            Assert.Equal(best, menu<ArcadeData>().levels[0].points);
         }
+        float[] times = { -1, 3, -1 };
+        int unfinished = 0;
+        foreach (RaceResults result in league.raceResults)
+            result.time = result.name == "Bob" ? 5 : times[unfinished++];
+        general.onRaceOver(0);
+        Assert.Equal(new[] { 3f, 5f, -1f, -1f }, league.raceResults.Select(r => r.time));
     }
 
     [Fact]
@@ -59,7 +67,7 @@ public class RuleTests : Game
         Assert.Equal(1100, cash);
         Assert.Equal(new[] { 40f, 50f, 60f, 80f }, menu<LeagueData>().raceResults.Select(r => r.time));
         menu<GeneralManager>().onRaceOver(80.5f);
-        Assert.Equal(0, data.levels[1].points);
+        Assert.Equal(2, data.levels[1].points);
         Assert.Equal(1100, cash);
     }
 
@@ -123,6 +131,18 @@ public class RuleTests : Game
         click("Upgraded");
         Assert.Equal(1, data.playerHasPart(0, 0));
         Assert.Equal(4200, cash);
+
+        PlayerPrefs.SetInt("PlayerOwnCar3", 0);
+        PlayerPrefs.SetInt("PlayerCash", 1400);
+        restart();
+        click("Arcade");
+        clickCell(47);
+        click("Buy \n\n 1500 $");
+        Assert.False(menu<ArcadeData>().playerHasCar(3));
+        PlayerPrefs.SetInt("PlayerCash", 1500);
+        click("Buy \n\n 1500 $");
+        Assert.True(menu<ArcadeData>().playerHasCar(3));
+        Assert.Equal(0, cash);
     }
 
     [Fact]
@@ -181,6 +201,7 @@ public class RuleTests : Game
         startArcade();
         race();
         GameObject opponent = car(menu<LeagueData>().standings[1].name);
+        opponent.rigidbody.velocity = new Vector3(0, 0, 20);
         Steer steer = opponent.GetComponent<Steer>();
         frames(101);
         Assert.Equal(150, steer.wantedSpeed);

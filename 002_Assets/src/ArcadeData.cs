@@ -50,7 +50,7 @@ public class ArcadeData : MonoBehaviour
             }
         }
         
-        return 2;
+        return levelsCount/5 + 1;
     }
     
     public int getPointsToUnlock(){
@@ -116,7 +116,7 @@ public class ArcadeData : MonoBehaviour
     
     private void checkUnlock(){
         
-        if(getPointsToUnlock() <= 0){
+        if(getPointsToUnlock() <= 0 && getLastUnlockedStage() <= levelsCount/5){
             int index = 0;
             for(int i=0; i < levelsCount; i++){
                 if(levels[i].locked){
@@ -160,6 +160,7 @@ public class ArcadeData : MonoBehaviour
     public void updateDataAfterRace(int pos){
         
         Debug.Log("Updating data after race, pos: " + pos);
+        int prevPoints = levels[racingLevel].points;
         
         if(pos==1){
             levels[racingLevel].points = 3;
@@ -170,6 +171,8 @@ public class ArcadeData : MonoBehaviour
         }else if(pos == 4){
             levels[racingLevel].points = 0;
         }
+        if(levels[racingLevel].points < prevPoints)
+            levels[racingLevel].points = prevPoints;
         
         levels[racingLevel].isNew = false;
         

@@ -242,7 +242,7 @@ public class ArcadeMenu : MonoBehaviour
 
         GUI.DrawTexture (new Rect(0, 0, 100*GuiScaleX, 100*GuiScaleY), Resources.Load("background") as Texture);
         
-        selectionGridInt = 0;
+        selectionGridInt = -1;
        
         panning();
               
@@ -262,7 +262,7 @@ public class ArcadeMenu : MonoBehaviour
  
         GUI.EndScrollView ();
  
-        if(selectionGridInt != 0 && !isPanning){
+        if(selectionGridInt != -1 && !isPanning){
             runLevel(gridIdToLevelId(selectionGridInt));
         }
         
@@ -299,7 +299,8 @@ public class ArcadeMenu : MonoBehaviour
     void setPointsInfo(){
         pointsInfo = new string[10];
         
-        pointsInfo[10-arcadeData.getLastUnlockedStage()] = "You need " + arcadeData.getPointsToUnlock().ToString() + " points from Stage " + (arcadeData.getLastUnlockedStage() - 1) + " to unlock.";
+        if(arcadeData.getLastUnlockedStage() <= 10)
+            pointsInfo[10-arcadeData.getLastUnlockedStage()] = "You need " + arcadeData.getPointsToUnlock().ToString() + " points from Stage " + (arcadeData.getLastUnlockedStage() - 1) + " to unlock.";
             
     }
     

@@ -142,6 +142,7 @@ public class CarManager : MonoBehaviour {
 	private void instantiatePlayerCarX(int id){
             if(currentCar != null){
 		Destroy(currentCar);
+		Destroy(currentCamera);
 		instCar1 = false;
             }
 		

@@ -151,9 +151,10 @@ public class CarSelectionMenu : MonoBehaviour
         }
         else
         {
-            if (GUI.Button(buttonBuyUpgradeRect1, "Buy \n\n 1500 $"))
+            if (GUI.Button(buttonBuyUpgradeRect1, "Buy \n\n 1500 $") && PlayerPrefs.GetInt("PlayerCash") >= 1500)
             {
-                arcadeData.carBought(0);
+                arcadeData.carBought(0 + carIdModifier);
+                PlayerPrefs.SetInt("PlayerCash", PlayerPrefs.GetInt("PlayerCash") - 1500);
             }
         }
 

@@ -8,8 +8,8 @@ public class Collector : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         countBlocks();//counting blocks
-        isRemoved = new Boolean[100]; //default 100 blocks
-        for (int i = 0; i < 100; i++) //fill blocks state array
+        isRemoved = new Boolean[Math.Max(100, blocksCount)]; //default 100 blocks
+        for (int i = 0; i < isRemoved.Length; i++) //fill blocks state array
             isRemoved[i] = false;
 	}
 

@@ -328,7 +328,7 @@ public class InRaceManager : MonoBehaviour
 				}
 			}
         }
-		if(car == null)
+		if(addTorqueScript == null)
 		{
 			GameObject go = GameObject.Find ("menu");
 			LeagueData ld = go.GetComponent<LeagueData>();
@@ -347,7 +347,7 @@ public class InRaceManager : MonoBehaviour
 			}
 		}
 			
-		GUILayout.Label ("TIME:"+string.Format ("{0:0}", raceTimeDelta.ToString()), myTextStyle);
+		GUILayout.Label ("TIME:"+string.Format ("{0:0}", raceTimeDelta), myTextStyle);
 		if(isPaused)
 		{
 	        if (GUI.Button(new Rect(3*GuiScaleX, 5*GuiScaleY, 20*GuiScaleX, 30*GuiScaleY), "Resume button"))
@@ -519,7 +519,7 @@ public class InRaceManager : MonoBehaviour
 				else
 				{
 					GameObject car = GameObject.Find("inRaceCar"+ld.standings[i].name);
-					gm.onCarFinished(ld.standings[i].name, raceTimeDelta+Mathf.Abs(Random.Range(1.5f, transform.position.z/10f)));
+					gm.onCarFinished(ld.standings[i].name, raceTimeDelta+Mathf.Abs(Random.Range(1.5f, car.transform.position.z/10f)));
 					finishedCarsArray.Add("inRaceCar"+ld.standings[i].name);
 				}
 			}

@@ -47,11 +47,11 @@ public class RaceResultsComparer : IComparer
     {
         RaceResults tempX = (RaceResults)x;
         RaceResults tempY = (RaceResults)y;
-        if (tempX.time < tempY.time || tempY.time == -1)
+        if (tempX.time != -1 && (tempX.time < tempY.time || tempY.time == -1))
         {
             return -1;
         }
-        else if (tempX.time > tempY.time || tempX.time == -1)
+        else if (tempY.time != -1 && (tempX.time > tempY.time || tempX.time == -1))
         {
             return 1;
         }

@@ -197,7 +197,7 @@ public class OpoGasManager
 		
 		if(playerVelocity.magnitude < 13 || (opoCarsArray[i] as GameObject).transform.position.y < -40)
 		{
-			opoCarsSpeedArray[i] = opoCarsSpeedArray[i] + Time.deltaTime;
+			opoCarsSpeedArray[i] = opoCarsSpeedArray[i] + Time.deltaTime * frameInterval;
 			
 			if((opoCarsSpeedArray[i] > 2.5f) || (opoCarsArray[i] as GameObject).transform.position.y < - 40)
 			{
