@@ -168,11 +168,14 @@ public class JobTests : Game
         Host.touch(700, 200);
         frames(1);
         Assert.True(left.motorTorque > 0);
+        Assert.Equal(0, wheel(player, "wheelRR").motorTorque);
         player.rigidbody.velocity = new Vector3(0, 0, 16);
         Host.touch(700, 100);
         frames(1);
         Assert.Equal(150, left.brakeTorque);
         Host.untouch();
+        frames(1);
+        Assert.Equal(0, left.brakeTorque);
 
         Host.hold(KeyCode.LeftArrow);
         frames(10);
@@ -344,6 +347,7 @@ public class JobTests : Game
         Assert.False(shows("Player name"));
         race();
         Assert.Equal("Bob", menu<LeagueData>().standings[0].name);
+        Assert.Equal(new[] { 2f, 2f }, new[] { wheel(car(), "wheelFL").forwardFriction.stiffness, wheel(car(), "wheelFR").forwardFriction.stiffness });
         Host.hold(KeyCode.UpArrow);
         frames(3);
         Assert.True(wheel(car(), "wheelFL").motorTorque > 0);

@@ -187,7 +187,7 @@ public class RuleTests : Game
         frames(1);
         foreach (WheelCollider wheel in player.GetComponentsInChildren<WheelCollider>())
         {
-            Assert.Equal(200, wheel.brakeTorque);
+            Assert.Equal((200f, 0f), (wheel.brakeTorque, wheel.motorTorque));
             Assert.Equal(0.16f, wheel.suspensionDistance);
             Assert.Equal((14000f, 240f), (wheel.suspensionSpring.spring, wheel.suspensionSpring.damper));
         }

@@ -133,6 +133,8 @@ public class AddTorque : UnityEngine.MonoBehaviour
                     this.wheelColliderLeft.motorTorque = engineTorque;
                 if (this.wheelColliderRight.motorTorque < engineTorque)
                     this.wheelColliderRight.motorTorque = engineTorque;
+                this.wheelColliderRightRear.motorTorque = 0;
+                this.wheelColliderLeftRear.motorTorque = 0;
             }
             else
             {
@@ -156,6 +158,8 @@ public class AddTorque : UnityEngine.MonoBehaviour
                     this.car.audio.Stop();
                 this.wheelColliderRightRear.brakeTorque = 0;
                 this.wheelColliderLeftRear.brakeTorque = 0;
+                this.wheelColliderRight.brakeTorque = 0;
+                this.wheelColliderLeft.brakeTorque = 0;
                 this.wheelColliderRight.motorTorque = 0;
                 this.wheelColliderLeft.motorTorque = 0;
                 this.wheelColliderRightRear.motorTorque = 0;
@@ -177,6 +181,8 @@ public class AddTorque : UnityEngine.MonoBehaviour
                         this.wheelColliderLeftRear.brakeTorque = this.brakesVal;
                         this.wheelColliderRight.motorTorque = 0;
                         this.wheelColliderLeft.motorTorque = 0;
+                        this.wheelColliderRightRear.motorTorque = 0;
+                        this.wheelColliderLeftRear.motorTorque = 0;
                     }
                     else
                     {
@@ -333,6 +339,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
             UnityEngine.WheelFrictionCurve WheelFriction = this.wheelColliderLeft.forwardFriction;
             WheelFriction.stiffness = 2;
             this.wheelColliderLeft.forwardFriction = WheelFriction;
+            this.wheelColliderRight.forwardFriction = WheelFriction;
         }
         else if (suspennsionType == 2)
         {
