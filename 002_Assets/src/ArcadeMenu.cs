@@ -254,11 +254,8 @@ public class ArcadeMenu : MonoBehaviour
         
         selectionGridInt = GUI.SelectionGrid (selectionGridRec, selectionGridInt, textures, 5, myGridStyle);
         
-        int level = gridIdToLevelId(selectionGridInt);
-        
-        int g = 0;
-        GUI.SelectionGrid(stageGridRec, g, stagesTextures, 1, myGridStyle);
-        GUI.SelectionGrid(stageGridRec, g, pointsInfo, 1, myGridStyle);
+        GUI.SelectionGrid(stageGridRec, 0, stagesTextures, 1, myGridStyle);
+        GUI.SelectionGrid(stageGridRec, 0, pointsInfo, 1, myGridStyle);
  
         GUI.EndScrollView ();
  

@@ -228,8 +228,6 @@ public class InRaceManager : MonoBehaviour
 
 		if(showResults)
 		{
-			GameObject gameO = GameObject.Find ("menu");
-			ArcadeData arcData = gameO.GetComponent<ArcadeData>();
 			int bonus = 0;
 			int prevPoints = leaugeData.arcadePrevPoints;
 			Debug.Log("Prev pos = "+prevPoints);
@@ -557,9 +555,6 @@ public class InRaceManager : MonoBehaviour
 			checkpointsArray[carId]++;
 			if(checkpointsArray[carId] > lastCheckpoint)
 			{
-				GameObject gameObject = GameObject.Find ("menu");
-				LeagueData ld = gameObject.GetComponent<LeagueData>();
-				GeneralManager generalManager = gameObject.GetComponent<GeneralManager>();
 				lapsDone[carId]++;
 			}
 		}
@@ -585,7 +580,6 @@ public class InRaceManager : MonoBehaviour
 		if(carId > -1 && checkpointsArray[carId] > lastCheckpoint)
 		{
 			GameObject gameObject = GameObject.Find ("menu");
-			LeagueData ld = gameObject.GetComponent<LeagueData>();
 			GeneralManager generalManager = gameObject.GetComponent<GeneralManager>();
 			Debug.Log("Laps in const: "+generalManager.arcadeData.levels[generalManager.arcadeData.racingLevel].laps+"Laps done:"+lapsDone[carId]);
 			if(carName.CompareTo("inRaceCar"+leaugeData.humanPlayerName) == 0)

@@ -11,8 +11,3 @@ public class PredefinedLeague
 		races = new string[10];
 	}
 }
-public class dupaClass
-{
-	public int[] fake;
-	public int fakeInt;
-}

@@ -25,8 +25,6 @@ public class LeagueConstants : MonoBehaviour
 
 	void setLeague0()
 	{
-		dupaClass[] dupki = new dupaClass[]{new dupaClass(), new dupaClass()};
-		dupki[1].fakeInt = 10;
 		leagues[0] = new PredefinedLeague();
 		leagues[0].leagueName = "Beginner entry leauge";
 		leagues[0].playersNumber = 4;

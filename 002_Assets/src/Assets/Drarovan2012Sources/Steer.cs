@@ -216,16 +216,6 @@ public class Steer : MonoBehaviour {
 		Vector2 vec1 = getCurentWaypiontVect() - getPrevWaypointVect();
 		Vector2 vec2 = getNextWaypiontVect() - getCurentWaypiontVect();
 		float dotSpeed = Vector2.Angle(vec1, vec2);
-			
-		float theAngle = 0;
-		
-		if(dotSpeed > 180)
-		{
-			theAngle = 360 - dotSpeed;	
-		}
-		
-		
-		theAngle = Mathf.Abs(theAngle);
 		
 		wantedSpeed = (1900 + 2.7f * (vec1 - vec2).magnitude) / (10 + 1.7f *  Mathf.Abs(dotSpeed));
 	}

@@ -33,12 +33,6 @@ public class WheelSuspension : MonoBehaviour {
     private void RotateWheel()
     {
         float rotateSpeed = wheelCollider.rpm * 2*Mathf.PI * Time.deltaTime / 60.0f;
-        Vector3 v = new Vector3(0, 0, 0);
-
-
-        float steerAngleAbs = 30;
-
-        v = Vector3.Slerp(Vector3.right, Vector3.back, steerAngleAbs / 90.0f);
 
 
         wheelModel.transform.RotateAroundLocal(Vector3.right, rotateSpeed);
@@ -54,9 +48,6 @@ public class WheelSuspension : MonoBehaviour {
 
         if (wheelCollider.GetGroundHit(out hitWheel))
         {
-            Vector3 v = hitWheel.point;
-
-            float distanceMeter =  (v.y - wheelCollider.transform.position.y);
             float dottedValue = Vector3.Dot(hitWheel.point - wheelCollider.transform.position, Vector3.up);
             Vector3 vec = new Vector3(0, dottedValue + 2.0f * wheelCollider.radius, 0);
             wheelModel.transform.localPosition = vec;

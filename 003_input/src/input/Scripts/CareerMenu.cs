@@ -28,7 +28,6 @@ public class CareerMenu : MonoBehaviour
         GuiScaleY = ((float)Screen.height/100);
         menu = GameObject.Find("menu");
         playerName = PlayerPrefs.GetString("HumanPlayerName");
-        var playerNameSetData = PlayerPrefs.GetInt("HumanPlayerNameSet");
         inGarrage = 0;
     }
     
