@@ -117,8 +117,6 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         float engineTorque;
-        bool isSoundOn;
-        isSoundOn = true;
         this.car.rigidbody.AddForce(UnityEngine.Vector3.down * (float)2.7);
         if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.gas, 1))
         {
@@ -154,7 +152,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
         {
             if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.breaks, 0) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.gas, 0))
             {
-                if (this.car.audio.isPlaying == isSoundOn)
+                if (this.car.audio.isPlaying)
                     this.car.audio.Stop();
                 this.wheelColliderRightRear.brakeTorque = 0;
                 this.wheelColliderLeftRear.brakeTorque = 0;
@@ -169,7 +167,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
             {
                 if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.breaks, 1) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.gas, 0))
                 {
-                    if (this.car.audio.isPlaying == isSoundOn)
+                    if (this.car.audio.isPlaying)
                         this.car.audio.Stop();
                     if (UnityEngine.Mathf.Abs(this.car.rigidbody.velocity.magnitude) <= 1)
                         this.isRevShift = 1;
@@ -230,9 +228,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setTorque()
     {
         int EngineType;
-        EngineType = default(int);
         int carType;
-        carType = default(int);
         if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
         {
             EngineType = UnityEngine.PlayerPrefs.GetInt("PlayerSetEngine");
@@ -244,8 +240,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
             carType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
         }
 
-        float outputDecrease;
-        outputDecrease = default(float);
+        float outputDecrease = 0;
         if (carType == 0)
             outputDecrease = (float)0.8;
         if (carType == 1)
@@ -273,7 +268,6 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setBrakes()
     {
         int BrakeType;
-        BrakeType = default(int);
         if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
             BrakeType = UnityEngine.PlayerPrefs.GetInt("PlayerSetBrakes");
         else
@@ -295,9 +289,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setSuspension()
     {
         int suspennsionType;
-        suspennsionType = default(int);
         int carType;
-        carType = default(int);
         if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
         {
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
@@ -385,7 +377,6 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setCenterOfMass()
     {
         int carType;
-        carType = default(int);
         if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
         else
@@ -407,9 +398,7 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setWeight()
     {
         int carType;
-        carType = default(int);
         int weightType;
-        weightType = default(int);
         if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
         {
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");

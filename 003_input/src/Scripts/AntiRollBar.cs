@@ -14,21 +14,15 @@ public class AntiRollBar : UnityEngine.MonoBehaviour
     public virtual void FixedUpdate()
     {
         UnityEngine.WheelHit hit;
-        hit = default(UnityEngine.WheelHit);
-        float travelL;
-        travelL = 1;
-        float travelR;
-        travelR = 1;
-        bool groundedL;
-        groundedL = this.WheelL.GetGroundHit(out hit);
+        float travelL = 1;
+        float travelR = 1;
+        bool groundedL = this.WheelL.GetGroundHit(out hit);
         if (groundedL)
             travelL = (-this.WheelL.transform.InverseTransformPoint(hit.point).y - this.WheelL.radius) / this.WheelL.suspensionDistance;
-        bool groundedR;
-        groundedR = this.WheelR.GetGroundHit(out hit);
+        bool groundedR = this.WheelR.GetGroundHit(out hit);
         if (groundedR)
             travelR = (-this.WheelR.transform.InverseTransformPoint(hit.point).y - this.WheelR.radius) / this.WheelR.suspensionDistance;
-        float antiRollForce;
-        antiRollForce = (travelL - travelR) * this.AntiRoll;
+        float antiRollForce = (travelL - travelR) * this.AntiRoll;
         if (groundedL)
             this.GetComponent<UnityEngine.Rigidbody>().AddForceAtPosition(this.WheelL.transform.up * -antiRollForce, this.WheelL.transform.position);
         if (groundedR)
