@@ -101,23 +101,23 @@ public class AddTorque : UnityEngine.MonoBehaviour
     {
         this.gas = 1;
         this.isRevShift = 0;
-        this.torqueFactor += UnityEngine.Time.deltaTime / 1;
+        this.torqueFactor += UnityEngine.Time.deltaTime;
         if (this.torqueFactor > 1)
             this.torqueFactor = 1;
         if (this.torqueFactor < 0.25)
-            this.torqueFactor = (float)0.25;
+            this.torqueFactor = 0.25f;
     }
 
     public virtual void GasStop()
     {
         this.gas = 0;
-        this.torqueFactor = (float)0;
+        this.torqueFactor = 0;
     }
 
     public virtual void Update()
     {
         float engineTorque;
-        this.car.rigidbody.AddForce(UnityEngine.Vector3.down * (float)2.7);
+        this.car.rigidbody.AddForce(UnityEngine.Vector3.down * 2.7f);
         if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.gas, 1))
         {
             this.wheelColliderLeft.brakeTorque = 0;
@@ -242,27 +242,27 @@ public class AddTorque : UnityEngine.MonoBehaviour
 
         float outputDecrease = 0;
         if (carType == 0)
-            outputDecrease = (float)0.8;
+            outputDecrease = 0.8f;
         if (carType == 1)
-            outputDecrease = (float)0.9;
+            outputDecrease = 0.9f;
         if (carType == 2)
-            outputDecrease = (float)0.95;
+            outputDecrease = 0.95f;
         if (carType == 3)
-            outputDecrease = (float)0.9;
+            outputDecrease = 0.9f;
         if (carType == 4)
-            outputDecrease = (float)1.02;
+            outputDecrease = 1.02f;
         if (carType == 5)
-            outputDecrease = (float)1.12;
+            outputDecrease = 1.12f;
         if (EngineType == 0)
-            this.engineTorqueVal = (float)1.1 * outputDecrease;
+            this.engineTorqueVal = 1.1f * outputDecrease;
         if (EngineType == 1)
-            this.engineTorqueVal = (float)1.14 * outputDecrease;
+            this.engineTorqueVal = 1.14f * outputDecrease;
         if (EngineType == 2)
-            this.engineTorqueVal = (float)1.17 * outputDecrease;
+            this.engineTorqueVal = 1.17f * outputDecrease;
         if (EngineType == 3)
-            this.engineTorqueVal = (float)1.2 * outputDecrease;
+            this.engineTorqueVal = 1.2f * outputDecrease;
         if (EngineType == 4)
-            this.engineTorqueVal = (float)1.12 * outputDecrease;
+            this.engineTorqueVal = 1.12f * outputDecrease;
     }
 
     public virtual void setBrakes()
@@ -306,24 +306,24 @@ public class AddTorque : UnityEngine.MonoBehaviour
         int spring;
         if (suspennsionType == 0)
         {
-            carConstant = (float)0.3;
+            carConstant = 0.3f;
             damper = 60;
             spring = 6000;
             if (carType > 2)
             {
-                carConstant = (float)0.25;
+                carConstant = 0.25f;
                 damper = 160;
                 spring = 13000;
             }
         }
         else if (suspennsionType == 1)
         {
-            carConstant = (float)0.25;
+            carConstant = 0.25f;
             damper = 90;
             spring = 7000;
             if (carType > 2)
             {
-                carConstant = (float)0.22;
+                carConstant = 0.22f;
                 damper = 110;
                 spring = 9000;
             }
@@ -335,24 +335,24 @@ public class AddTorque : UnityEngine.MonoBehaviour
         }
         else if (suspennsionType == 2)
         {
-            carConstant = (float)0.2;
+            carConstant = 0.2f;
             damper = 130;
             spring = 7500;
             if (carType > 2)
             {
-                carConstant = (float)0.19;
+                carConstant = 0.19f;
                 damper = 220;
                 spring = 12000;
             }
         }
         else if (suspennsionType == 3)
         {
-            carConstant = (float)0.18;
+            carConstant = 0.18f;
             damper = 200;
             spring = 9000;
             if (carType > 2)
             {
-                carConstant = (float)0.16;
+                carConstant = 0.16f;
                 damper = 240;
                 spring = 14000;
             }
@@ -382,17 +382,17 @@ public class AddTorque : UnityEngine.MonoBehaviour
         else
             carType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
         if (carType == 0)
-            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, (float)-0.65, 0);
+            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.65f, 0);
         if (carType == 1)
-            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, (float)-0.9, 0);
+            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.9f, 0);
         if (carType == 2)
-            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, (float)-0.95, 0);
+            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.95f, 0);
         if (carType == 3)
-            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, (float)-0.8, 0);
+            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.8f, 0);
         if (carType == 4)
-            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, (float)-0.85, 0);
+            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.85f, 0);
         if (carType == 5)
-            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, (float)-0.98, 0);
+            this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.98f, 0);
     }
 
     public virtual void setWeight()

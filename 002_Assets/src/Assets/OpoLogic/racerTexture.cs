@@ -15,7 +15,7 @@ public class racerTexture : MonoBehaviour
 		Debug.Log("Melvelin log: Car name on texture load = : " + carObject.name);
 		
 		
-		int x = PlayerPrefs.GetInt("OpoSuit" + carObject.name.ToString());
+		int x = PlayerPrefs.GetInt("OpoSuit" + carObject.name);
 		Debug.Log("Melvelin log: Texture id = : " + x);
 		Texture racerText = Resources.Load("Racer" + x.ToString()) as Texture;
 		
