@@ -53,10 +53,10 @@ public class ArcadeMenu : MonoBehaviour
     
     private int scrollbarToLastUnlocked()
     {
-        int ls = arcadeData.getLastUnlockedStage() - 1;
-        int k = (int)(((ls / 10.0f) * 450.0f + 5.0f) * GuiScaleY);
+        int lastStage = arcadeData.getLastUnlockedStage() - 1;
+        int stageOffset = (int)(((lastStage / 10.0f) * 450.0f + 5.0f) * GuiScaleY);
         
-        return (int)(480.0f * GuiScaleY - k);
+        return (int)(480.0f * GuiScaleY - stageOffset);
     } 
 
     private void Update (){

@@ -94,12 +94,12 @@ public class InRaceManager : MonoBehaviour
 		isRaceOver = false;
 		showResults = false;
 
-        GameObject gameObject = GameObject.Find ("menu");
-        leaugeData = gameObject.GetComponent<LeagueData>();
-		generalManager = gameObject.GetComponent<GeneralManager>();
+        GameObject menu = GameObject.Find ("menu");
+        leaugeData = menu.GetComponent<LeagueData>();
+		generalManager = menu.GetComponent<GeneralManager>();
 		myStyle = generalManager.myStyle;
 		myTextStyle = generalManager.myTextStyle;
-        MenuCreator mc = gameObject.GetComponent<MenuCreator>();
+        MenuCreator menuCreator = menu.GetComponent<MenuCreator>();
 
 		showGas = true;
 		car = GameObject.Find("inRaceCar"+leaugeData.humanPlayerName);
@@ -245,9 +245,9 @@ public class InRaceManager : MonoBehaviour
 			}
 			for(int i=0; i<4; i++)
 			{
-				float YOFF = (50f+(i*5))*GuiScaleY;
-				GUI.Label(new Rect(40*GuiScaleX, YOFF, 20*GuiScaleX ,20*GuiScaleY), leaugeData.raceResults[i].name, myTextStyle);
-				GUI.Label(new Rect(60*GuiScaleX, YOFF, 9*GuiScaleX ,20*GuiScaleY), string.Format ("{0:0.00}", leaugeData.raceResults[i].time), myTextStyle);
+				float yOffset = (50f+(i*5))*GuiScaleY;
+				GUI.Label(new Rect(40*GuiScaleX, yOffset, 20*GuiScaleX ,20*GuiScaleY), leaugeData.raceResults[i].name, myTextStyle);
+				GUI.Label(new Rect(60*GuiScaleX, yOffset, 9*GuiScaleX ,20*GuiScaleY), string.Format ("{0:0.00}", leaugeData.raceResults[i].time), myTextStyle);
 			}
 			if(leaugeData.raceResults[0].name.CompareTo(leaugeData.humanPlayerName) == 0)
 			{
@@ -259,12 +259,12 @@ public class InRaceManager : MonoBehaviour
 			}
 			if(leaugeData.raceResults[1].name.CompareTo(leaugeData.humanPlayerName) == 0)
 			{
-				int kasa = 400-bonus;
-				if(kasa < 0)
+				int prize = 400-bonus;
+				if(prize < 0)
 				{
-					kasa = 0;
+					prize = 0;
 				}
-				GUI.Label(new Rect(72*GuiScaleX, 55*GuiScaleY, 10*GuiScaleX ,20*GuiScaleY), kasa.ToString() + "$", myTextStyle);
+				GUI.Label(new Rect(72*GuiScaleX, 55*GuiScaleY, 10*GuiScaleX ,20*GuiScaleY), prize.ToString() + "$", myTextStyle);
 			}
 			else 
 			{
@@ -272,12 +272,12 @@ public class InRaceManager : MonoBehaviour
 			}
 			if(leaugeData.raceResults[2].name.CompareTo(leaugeData.humanPlayerName) == 0)
 			{
-				int kasa = 200-bonus;
-				if(kasa < 0)
+				int prize = 200-bonus;
+				if(prize < 0)
 				{
-					kasa = 0;
+					prize = 0;
 				}
-				GUI.Label(new Rect(72*GuiScaleX, 60*GuiScaleY, 10*GuiScaleX ,20*GuiScaleY), kasa.ToString() + "$", myTextStyle);
+				GUI.Label(new Rect(72*GuiScaleX, 60*GuiScaleY, 10*GuiScaleX ,20*GuiScaleY), prize.ToString() + "$", myTextStyle);
 			}
 			else
 			{
@@ -287,20 +287,20 @@ public class InRaceManager : MonoBehaviour
 			if(generalManager && generalManager.showLeagueOver && !generalManager.isArcadeMode)
 			{
 				GUI.Label(new Rect(5*GuiScaleX, 46*GuiScaleY, 45*GuiScaleX ,20*GuiScaleY), "You finished league on position: "+generalManager.leaugePos, myTextStyle);
-				int lBon = 0;
+				int leagueBonus = 0;
 				if(generalManager.leaugePos == 1)
 				{
-					lBon = 1000;
+					leagueBonus = 1000;
 				}
 				if(generalManager.leaugePos == 2)
 				{
-					lBon = 500;
+					leagueBonus = 500;
 				}
 				if(generalManager.leaugePos == 3)
 				{
-					lBon = 0;
+					leagueBonus = 0;
 				}
-				GUI.Label(new Rect(5*GuiScaleX, 58*GuiScaleY, 30*GuiScaleX ,20*GuiScaleY), "Bonus: "+lBon+" $", myTextStyle);
+				GUI.Label(new Rect(5*GuiScaleX, 58*GuiScaleY, 30*GuiScaleX ,20*GuiScaleY), "Bonus: "+leagueBonus+" $", myTextStyle);
 			}
 			return;
 		}
@@ -310,12 +310,12 @@ public class InRaceManager : MonoBehaviour
         {
 			if(car != null)
 			{
-				Steer sss = car.GetComponent<Steer>();
-				if(sss != null)
+				Steer steer = car.GetComponent<Steer>();
+				if(steer != null)
 				{
 			        car.transform.rotation = Quaternion.identity;
-					Vector2 nextWayPointVect = sss.getCurentWaypiontVect();
-					Vector2 prevWayPointVect = sss.getPrevWaypointVect();
+					Vector2 nextWayPointVect = steer.getCurentWaypiontVect();
+					Vector2 prevWayPointVect = steer.getPrevWaypointVect();
 					car.transform.Translate(Vector3.up * 10);
 					Vector3 prevPos = new Vector3(prevWayPointVect.x, 10, prevWayPointVect.y);
 					Vector3 nextPos = new Vector3(nextWayPointVect.x, 10, nextWayPointVect.y);
@@ -328,8 +328,8 @@ public class InRaceManager : MonoBehaviour
         }
 		if(addTorqueScript == null)
 		{
-			GameObject go = GameObject.Find ("menu");
-			LeagueData ld = go.GetComponent<LeagueData>();
+			GameObject menu = GameObject.Find ("menu");
+			LeagueData ld = menu.GetComponent<LeagueData>();
 			car = GameObject.Find("inRaceCar"+ld.humanPlayerName);
 			if(car != null)
 			{
@@ -472,11 +472,11 @@ public class InRaceManager : MonoBehaviour
 			return;
 		}
 		Debug.Log ("Can finished returned true");
-		GameObject gameObject = GameObject.Find ("menu");
-		GeneralManager generalManager = gameObject.GetComponent<GeneralManager>();
+		GameObject menu = GameObject.Find ("menu");
+		GeneralManager generalManager = menu.GetComponent<GeneralManager>();
 		generalManager.onCarFinished(other.gameObject.name.Substring(9), raceTimeDelta);
 		finishedCarsArray.Add(other.gameObject.name);
-		LeagueData ld = gameObject.GetComponent<LeagueData>();
+		LeagueData ld = menu.GetComponent<LeagueData>();
 		if(other.gameObject.name.CompareTo("inRaceCar"+leaugeData.humanPlayerName) == 0)
 		{
 			playerFinished = true;
@@ -498,9 +498,9 @@ public class InRaceManager : MonoBehaviour
 	{
 		playerFinished = false;
 
-		GameObject gameO = GameObject.Find ("menu");
-        LeagueData ld = gameO.GetComponent<LeagueData>();
-		GeneralManager gm = gameO.GetComponent<GeneralManager>();
+		GameObject menu = GameObject.Find ("menu");
+        LeagueData ld = menu.GetComponent<LeagueData>();
+		GeneralManager gm = menu.GetComponent<GeneralManager>();
 		if(gm.arcadeData.inDemolitionMode())
 		{
 			return;
@@ -527,8 +527,8 @@ public class InRaceManager : MonoBehaviour
 
 	private void initCheckpoints()
 	{
-		GameObject gameObject = GameObject.Find ("menu");
-        LeagueData ld = gameObject.GetComponent<LeagueData>();
+		GameObject menu = GameObject.Find ("menu");
+        LeagueData ld = menu.GetComponent<LeagueData>();
 		maxCars = ld.NumberOfPlayers;
 		for(int i=0; i<ld.NumberOfPlayers; i++)
 		{
@@ -579,8 +579,8 @@ public class InRaceManager : MonoBehaviour
 		Debug.Log("Can finishe, last checkpoint: "+lastCheckpoint+"Current checkpoint: "+checkpointsArray[carId]);
 		if(carId > -1 && checkpointsArray[carId] > lastCheckpoint)
 		{
-			GameObject gameObject = GameObject.Find ("menu");
-			GeneralManager generalManager = gameObject.GetComponent<GeneralManager>();
+			GameObject menu = GameObject.Find ("menu");
+			GeneralManager generalManager = menu.GetComponent<GeneralManager>();
 			Debug.Log("Laps in const: "+generalManager.arcadeData.levels[generalManager.arcadeData.racingLevel].laps+"Laps done:"+lapsDone[carId]);
 			if(carName.CompareTo("inRaceCar"+leaugeData.humanPlayerName) == 0)
 			{
@@ -600,7 +600,7 @@ public class InRaceManager : MonoBehaviour
 		return false;
 	}
 
-	public void demolitionOver(float Time)
+	public void demolitionOver(float time)
 	{
 		raceOver();
 	}

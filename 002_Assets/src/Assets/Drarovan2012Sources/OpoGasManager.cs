@@ -6,7 +6,7 @@ public class OpoGasManager
 	
 	private int interval;
 	private ArrayList opoCarsArray = new ArrayList();
-	private float[] opoCarsSpeedArray = new float[4];
+	private float[] opoCarsStuckTimeArray = new float[4];
 	private int[] opoCarsGasArray = new int[4];
 	private bool addGas = true;
 	private float[] opoSlowDownRandomizedArray = new float[4];
@@ -25,7 +25,7 @@ public class OpoGasManager
 		setSpeeds();
 		for(int i = 0; i < 3; i++)
 		{
-			opoCarsSpeedArray[i] = 0;
+			opoCarsStuckTimeArray[i] = 0;
 			opoCarsGasArray[i] = 0;
 			opoSlowDownRandomizedArray[i] = 0;
 		}		
@@ -88,8 +88,8 @@ public class OpoGasManager
 	public void addCar(GameObject carGameObject)
 	{
 		opoCarsArray.Add(carGameObject);
-		Component add = carGameObject.GetComponent("AddTorque");
-		add.SendMessage("raceStarted");
+		Component addTorque = carGameObject.GetComponent("AddTorque");
+		addTorque.SendMessage("raceStarted");
 		speedUp(carGameObject.name);
 		
 	}
@@ -123,7 +123,7 @@ public class OpoGasManager
 	
 	private void updateOpoCarGas(GameObject opoCarObject, int gas, int carId)
 	{
-			Component add = opoCarObject.GetComponent("AddTorque");
+			Component addTorque = opoCarObject.GetComponent("AddTorque");
 			
 			float speedValue = Mathf.Abs((opoCarsArray[carId] as GameObject).transform.rigidbody.velocity.magnitude);
 			
@@ -137,17 +137,17 @@ public class OpoGasManager
 			
 			if(wantedSpeed < speedValue)
 			{
-				add.SendMessage("GasStop");
+				addTorque.SendMessage("GasStop");
 			}
 			
 			if(wantedSpeed < speedValue - 8)
 			{
-				add.SendMessage("Brake");
+				addTorque.SendMessage("Brake");
 			}
 			else if(speedValue < wantedSpeed)
 			{
-				add.SendMessage("BrakeStop");
-				add.SendMessage("Gas");
+				addTorque.SendMessage("BrakeStop");
+				addTorque.SendMessage("Gas");
 			}
 		
 	}
@@ -193,20 +193,20 @@ public class OpoGasManager
 	
 	private bool checkReset(int i)
 	{
-		Vector3 playerVelocity = (opoCarsArray[i] as GameObject).rigidbody.velocity;
+		Vector3 carVelocity = (opoCarsArray[i] as GameObject).rigidbody.velocity;
 		
-		if(playerVelocity.magnitude < 13 || (opoCarsArray[i] as GameObject).transform.position.y < -40)
+		if(carVelocity.magnitude < 13 || (opoCarsArray[i] as GameObject).transform.position.y < -40)
 		{
-			opoCarsSpeedArray[i] = opoCarsSpeedArray[i] + Time.deltaTime * frameInterval;
+			opoCarsStuckTimeArray[i] = opoCarsStuckTimeArray[i] + Time.deltaTime * frameInterval;
 			
-			if((opoCarsSpeedArray[i] > 2.5f) || (opoCarsArray[i] as GameObject).transform.position.y < - 40)
+			if((opoCarsStuckTimeArray[i] > 2.5f) || (opoCarsArray[i] as GameObject).transform.position.y < - 40)
 			{
 				resetCar((opoCarsArray[i] as GameObject), i);
-				opoCarsSpeedArray[i] = 0.0f;
+				opoCarsStuckTimeArray[i] = 0.0f;
 			}
 		}else
 		{
-			opoCarsSpeedArray[i] = 0.0f;
+			opoCarsStuckTimeArray[i] = 0.0f;
 		}
 		
 		return false;

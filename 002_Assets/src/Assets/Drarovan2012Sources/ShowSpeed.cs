@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ShowSpeed : MonoBehaviour {
 	
-	private Rect buttonPauseRec, buttonPauseRec2, buttonPauseRecMph;
+	private Rect speedRect, speedBoxRect, mphRect;
 	public GameObject car;
 	private bool isPlayerCar;
     public GUIStyle myTextStyle;
@@ -16,9 +16,9 @@ public class ShowSpeed : MonoBehaviour {
 		GuiScaleX = Screen.width/100.0f;
 		GuiScaleY = Screen.height/100.0f;
 		checkPlayerCar();
-		buttonPauseRec = new Rect(3.0f * GuiScaleX, 5.0f * GuiScaleY, 6.0f * GuiScaleX, 11.0f * GuiScaleY);
-		buttonPauseRec2 = new Rect(3.0f * GuiScaleX, 5.0f * GuiScaleY, 14.0f * GuiScaleX, 11.0f *GuiScaleY);
-		buttonPauseRecMph = new Rect(7.0f * GuiScaleX, 5.0f * GuiScaleY, 8.0f * GuiScaleX, 11.0f *GuiScaleY);
+		speedRect = new Rect(3.0f * GuiScaleX, 5.0f * GuiScaleY, 6.0f * GuiScaleX, 11.0f * GuiScaleY);
+		speedBoxRect = new Rect(3.0f * GuiScaleX, 5.0f * GuiScaleY, 14.0f * GuiScaleX, 11.0f *GuiScaleY);
+		mphRect = new Rect(7.0f * GuiScaleX, 5.0f * GuiScaleY, 8.0f * GuiScaleX, 11.0f *GuiScaleY);
 		
 	}
 	
@@ -30,9 +30,9 @@ public class ShowSpeed : MonoBehaviour {
 		
 			float speedValue = 3.6f * car.transform.rigidbody.velocity.magnitude;
 			
-			GUI.Box(buttonPauseRec2, string.Empty);
-			GUI.Box(buttonPauseRec, string.Format ("{0:0}", speedValue / 1.6f), myTextStyle);
-			GUI.Label(buttonPauseRecMph, " mph", myTextStyle);
+			GUI.Box(speedBoxRect, string.Empty);
+			GUI.Box(speedRect, string.Format ("{0:0}", speedValue / 1.6f), myTextStyle);
+			GUI.Label(mphRect, " mph", myTextStyle);
 		}
 		
 	}

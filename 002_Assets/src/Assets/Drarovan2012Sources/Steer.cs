@@ -45,24 +45,24 @@ public class Steer : MonoBehaviour {
 		{
 			return;
 		}
-			Vector3 cvp3 = carHood.transform.right;
+			Vector3 carRight = carHood.transform.right;
 			Vector2 carRightVector;
 			
-			carRightVector = new Vector2(cvp3.x,carHood.transform.right.z);
+			carRightVector = new Vector2(carRight.x,carHood.transform.right.z);
 			
 			Vector2 distVector = new Vector2(waypoints[actualWaypointId].x - carHood.transform.position.x , waypoints[actualWaypointId].y - carHood.transform.position.z );
 			
 			
-			float dotProduct = 17.0f * Vector2.Dot( distVector.normalized, carRightVector.normalized) *  (20 + Mathf.Abs(distVector.magnitude  / 12.0f) )  / 13.0f;  
+			float wantedSteer = 17.0f * Vector2.Dot( distVector.normalized, carRightVector.normalized) *  (20 + Mathf.Abs(distVector.magnitude  / 12.0f) )  / 13.0f;  
 			
 			float calcMargin = 32.0f * Time.deltaTime;
 			
-			if(lastSteerValue < dotProduct)
+			if(lastSteerValue < wantedSteer)
 			{
 				lastSteerValue += calcMargin;		
 			}
 			
-			if(lastSteerValue > dotProduct)
+			if(lastSteerValue > wantedSteer)
 			{
 				lastSteerValue -= calcMargin;		
 			}
@@ -80,22 +80,22 @@ public class Steer : MonoBehaviour {
 			wheelColliderLeft.steerAngle =  lastSteerValue;
 			wheelColliderRight.steerAngle = lastSteerValue;
 			
-			Vector3 cp = carHood.transform.position;
-			Vector2 cp2 = new Vector2(cp.x, carHood.transform.position.z);
+			Vector3 carPosition = carHood.transform.position;
+			Vector2 carPositionXZ = new Vector2(carPosition.x, carHood.transform.position.z);
 			
-			Vector2 distPrev = cp2 - getPrevWaypointVect();
+			Vector2 distPrev = carPositionXZ - getPrevWaypointVect();
 			
-			float mult1= distPrev.magnitude;
-			float mult2 = (cp2 - getCurentWaypiontVect()).magnitude;
+			float prevDistance= distPrev.magnitude;
+			float currentDistance = (carPositionXZ - getCurentWaypiontVect()).magnitude;
 			
 			{
-				if(mult2 < 30)
+				if(currentDistance < 30)
 				{
 					countWantedSpeed();
 				}
 				else
 				{
-					if( mult1 > 30)
+					if( prevDistance > 30)
 					{
 						wantedSpeed = 150;
 					}
@@ -139,13 +139,13 @@ public class Steer : MonoBehaviour {
 			{
 				break;
 			}
-			float zmienna = Random.Range(-7f, 7f);
+			float offset = Random.Range(-7f, 7f);
 			
 			Vector3 oldPos = cpGameObject.transform.position;
 			
-			zmienna /= cpGameObject.transform.lossyScale.magnitude;
+			offset /= cpGameObject.transform.lossyScale.magnitude;
 			
-			cpGameObject.transform.position = cpGameObject.transform.TransformPoint(new Vector3(zmienna,0,0));
+			cpGameObject.transform.position = cpGameObject.transform.TransformPoint(new Vector3(offset,0,0));
 			waypoints[i] = new Vector2(cpGameObject.transform.position.x, cpGameObject.transform.position.z);
 			waypointsCount++;
 			cpGameObject.transform.position = oldPos;
@@ -215,9 +215,9 @@ public class Steer : MonoBehaviour {
 	{
 		Vector2 vec1 = getCurentWaypiontVect() - getPrevWaypointVect();
 		Vector2 vec2 = getNextWaypiontVect() - getCurentWaypiontVect();
-		float dotSpeed = Vector2.Angle(vec1, vec2);
+		float turnAngle = Vector2.Angle(vec1, vec2);
 		
-		wantedSpeed = (1900 + 2.7f * (vec1 - vec2).magnitude) / (10 + 1.7f *  Mathf.Abs(dotSpeed));
+		wantedSpeed = (1900 + 2.7f * (vec1 - vec2).magnitude) / (10 + 1.7f *  Mathf.Abs(turnAngle));
 	}
 	
 	

@@ -15,9 +15,9 @@ public class racerTexture : MonoBehaviour
 		Debug.Log("Melvelin log: Car name on texture load = : " + carObject.name);
 		
 		
-		int x = PlayerPrefs.GetInt("OpoSuit" + carObject.name);
-		Debug.Log("Melvelin log: Texture id = : " + x);
-		Texture racerText = Resources.Load("Racer" + x.ToString()) as Texture;
+		int suitId = PlayerPrefs.GetInt("OpoSuit" + carObject.name);
+		Debug.Log("Melvelin log: Texture id = : " + suitId);
+		Texture racerText = Resources.Load("Racer" + suitId.ToString()) as Texture;
 		
 		
 		racerObject.renderer.material.SetTexture("_MainTex",racerText);
