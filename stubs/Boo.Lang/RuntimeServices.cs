@@ -1,13 +1,8 @@
-// Replacement for Boo's runtime helpers (not Boo): the two that the Boo-converted AddTorque calls.
+// Replacement for Boo's runtime helpers (not Boo): the one that the Boo-converted AddTorque calls.
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        public static string op_Addition(string lhs, object rhs)
-        {
-            return lhs + rhs;
-        }
-
         // Boo's ==: boxed numbers compare by value whatever their type; null equals only null.
         public static bool EqualityOperator(object lhs, object rhs)
         {

@@ -68,10 +68,10 @@ public class AddTorque : UnityEngine.MonoBehaviour
         this.humanPlayerName = UnityEngine.PlayerPrefs.GetString("HumanPlayerName");
         this.showUI = 0;
         this.gas = 0;
-        if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
+        if (this.car.name.CompareTo("inRaceCar" + this.humanPlayerName) == 0)
             this.carPrefabId = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
         else
-            this.carPrefabId = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
+            this.carPrefabId = UnityEngine.PlayerPrefs.GetInt("OpoCar" + this.car.name);
     }
 
     public virtual void Awake()
@@ -229,15 +229,15 @@ public class AddTorque : UnityEngine.MonoBehaviour
     {
         int EngineType;
         int carType;
-        if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
+        if (this.car.name.CompareTo("inRaceCar" + this.humanPlayerName) == 0)
         {
             EngineType = UnityEngine.PlayerPrefs.GetInt("PlayerSetEngine");
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
         }
         else
         {
-            EngineType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoTorque", this.car.name));
-            carType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
+            EngineType = UnityEngine.PlayerPrefs.GetInt("OpoTorque" + this.car.name);
+            carType = UnityEngine.PlayerPrefs.GetInt("OpoCar" + this.car.name);
         }
 
         float outputDecrease = 0;
@@ -268,12 +268,12 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setBrakes()
     {
         int BrakeType;
-        if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
+        if (this.car.name.CompareTo("inRaceCar" + this.humanPlayerName) == 0)
             BrakeType = UnityEngine.PlayerPrefs.GetInt("PlayerSetBrakes");
         else
         {
-            BrakeType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoBrake", this.car.name));
-            UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Kasper Log Car name:", this.car.name), " Brakes :"), BrakeType));
+            BrakeType = UnityEngine.PlayerPrefs.GetInt("OpoBrake" + this.car.name);
+            UnityEngine.Debug.Log("Kasper Log Car name:" + this.car.name + " Brakes :" + BrakeType);
         }
 
         if (BrakeType == 0)
@@ -290,15 +290,15 @@ public class AddTorque : UnityEngine.MonoBehaviour
     {
         int suspennsionType;
         int carType;
-        if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
+        if (this.car.name.CompareTo("inRaceCar" + this.humanPlayerName) == 0)
         {
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
             suspennsionType = UnityEngine.PlayerPrefs.GetInt("PlayerSetSuspension");
         }
         else
         {
-            carType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
-            suspennsionType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoSusp", this.car.name));
+            carType = UnityEngine.PlayerPrefs.GetInt("OpoCar" + this.car.name);
+            suspennsionType = UnityEngine.PlayerPrefs.GetInt("OpoSusp" + this.car.name);
         }
 
         float carConstant;
@@ -377,10 +377,10 @@ public class AddTorque : UnityEngine.MonoBehaviour
     public virtual void setCenterOfMass()
     {
         int carType;
-        if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
+        if (this.car.name.CompareTo("inRaceCar" + this.humanPlayerName) == 0)
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
         else
-            carType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
+            carType = UnityEngine.PlayerPrefs.GetInt("OpoCar" + this.car.name);
         if (carType == 0)
             this.car.rigidbody.centerOfMass = new UnityEngine.Vector3(0, -0.65f, 0);
         if (carType == 1)
@@ -399,15 +399,15 @@ public class AddTorque : UnityEngine.MonoBehaviour
     {
         int carType;
         int weightType;
-        if (this.car.name.CompareTo(Boo.Lang.Runtime.RuntimeServices.op_Addition("inRaceCar", this.humanPlayerName)) == 0)
+        if (this.car.name.CompareTo("inRaceCar" + this.humanPlayerName) == 0)
         {
             carType = UnityEngine.PlayerPrefs.GetInt("PlayerSetHood");
             weightType = UnityEngine.PlayerPrefs.GetInt("PlayerSetWeight");
         }
         else
         {
-            carType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoCar", this.car.name));
-            weightType = UnityEngine.PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("OpoWeight", this.car.name));
+            carType = UnityEngine.PlayerPrefs.GetInt("OpoCar" + this.car.name);
+            weightType = UnityEngine.PlayerPrefs.GetInt("OpoWeight" + this.car.name);
         }
 
         if (carType == 0)
