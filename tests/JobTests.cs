@@ -1,4 +1,4 @@
-// One short test a job (shared/design.md, "Jobs"), each driven as a player would through the example's scenes.
+// One short test for each thing the game does, each driven as a player would through the example's scenes.
 using System;
 using System.Linq;
 using UnityEngine;
