@@ -11,7 +11,7 @@ public class SteerControl : MonoBehaviour {
 	
 	private float GuiScaleX;
 	private float GuiScaleY;
-	private Texture racerText;
+	private Texture arrowsTexture;
 	private float trackXValue;
     private Rect sliderRec;
     private float hSliderValue = 5.0f;
@@ -26,13 +26,13 @@ public class SteerControl : MonoBehaviour {
         sliderRec = new Rect(2 * GuiScaleX, 70 * GuiScaleY, 45 * GuiScaleX, 28 * GuiScaleY);
         hSliderValue = 5.0f;
         mainSteer = 0;
-        racerText = Resources.Load("arrows") as Texture;
+        arrowsTexture = Resources.Load("arrows") as Texture;
 	}
 
 	void OnGUI ()
 	{
 		if(!isActive) return;
-        GUI.DrawTexture(sliderRec, racerText, ScaleMode.StretchToFill, true, 10.0f);
+        GUI.DrawTexture(sliderRec, arrowsTexture, ScaleMode.StretchToFill, true, 10.0f);
 	}
 	
 	
